@@ -6,9 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Dalrazo.Datos.Entidades;
 using Dalrazo.Rf.Lov;
-using Dalrazo.Rf.Lov.Locators;
-using Dalrazo.Rf.Objetos.PedidosEntrada;
-using Dalrazo.Rf.PreparacionAlbaran.Bd;
 using UtilidadesBd = Dalrazo.Datos.Dac.UtilidadesBd;
 
 namespace Dalrazo.Rf.Expedicion
@@ -327,7 +324,7 @@ namespace Dalrazo.Rf.Expedicion
 
                     // Throwing inside the lambda ends the transaction call with an exception. The
                     // catch below turns it into a message instead of an error.
-                    if (v_resultado == ResultadoTarea.Cancelado)
+                    if (v_resultado == ResultadoTarea.Cancelada)
                         throw new TareaCancelada();
                     
                     if (Bd.Cs_accspy_pkg.TIENE_LINEAS_PENDIENTES_SN(p_transaccion,empresa.Grupo.Codigo,empresa.Codigo,"V", pedido.Tipo, pedido.Numero) == "S")

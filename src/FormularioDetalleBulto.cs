@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using Dalrazo.Rf.Componentes.Attributes;
 using Dalrazo.Rf.Objetos;
 using Dalrazo.Windows.Forms;
 

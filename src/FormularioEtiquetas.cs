@@ -3,9 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Dalrazo.Datos;
 using Dalrazo.Datos.Entidades;
-using Dalrazo.Rf.Componentes.Attributes;
 using Dalrazo.Rf.Objetos;
-using Dalrazo.Rf.Objetos.Properties;
 using Dalrazo.Windows.Forms;
 
 namespace Dalrazo.Rf.Expedicion

@@ -13,6 +13,7 @@ using Dalrazo.Rf.PreparacionAlbaran;
 using Dalrazo.Impresion;
 using Dalrazo.Rf.Objetos;
 using Dalrazo.Windows.Forms;
+using UtilidadesBd = Dalrazo.Datos.Dac.UtilidadesBd;
 namespace Dalrazo.Rf.Expedicion
 {
     /// <summary>
@@ -544,7 +545,7 @@ namespace Dalrazo.Rf.Expedicion
 
         private void GenerarAlbaran(string p_ggmenvio_cod, string p_ggvehiculo_cod, int p_numeroBultos, decimal p_peso, int p_etiquetas, bool p_imprimirEtiqueta, FormularioSeleccionBulto.Bulto[] p_bultos)
         {
-            Dalrazo.Rf.PreparacionAlbaran.AlbaranVenta v_albaran;
+            AlbaranVenta v_albaran;
             try
             {
                 // Generation, the pending-lines check and the optional history mark all run inside

@@ -6,6 +6,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Dalrazo.Windows.Forms;
+using UtilidadesBd = Dalrazo.Datos.Dac.UtilidadesBd;
 using Dalrazo.Rf.Lov;
 using Dalrazo.Rf.Expedicion.Bd;
 

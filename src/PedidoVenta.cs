@@ -4,6 +4,7 @@ using Dalrazo.Datos;
 using Dalrazo.Datos.Entidades;
 using Dalrazo.Datos.Logica;
 using Dalrazo.Rf.Expedicion.Bd.Tipos;
+using Dalrazo.Bd.ConversionUnidades;
 
 namespace Dalrazo.Rf.Expedicion
 {

@@ -25,7 +25,7 @@ namespace Dalrazo.Rf.Expedicion.Bd {
       try {
         // Creation and invocation are wrapped separately, yet both rethrow with the same source,
         // so callers cannot tell a build failure from a database error except by message.
-        funcion = Funcion.Crear<__DESCRIP>(conexion, null);
+        funcion = Bd40.Funcion.Crear<__DESCRIP>(conexion, null);
       } catch( Exception e ) {
         throw new DalrazoException(e.Message, "GGMENVIO_PKG.DESCRIP");
       }

@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Dalrazo.Datos;
+using Dalrazo.Datos.Entidades;
+using Npgsql;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Dalrazo.Rf.Expedicion.Tests
+{
+    /// <summary>
+    /// The database stand-in as the tests use it: the sample data reloaded before each test, a
+    /// connector and the company of the sample data, and plain queries to check what was written.
+    /// </summary>
+    public abstract class Entorno : IDisposable
+    {
+        protected readonly NpgsqlConnection conexion;
+        protected readonly IConector conector;
+        protected readonly IEmpresa empresa = new Empresa("G1", "01");
+
+        protected Entorno()
+        {
+            conexion = new NpgsqlConnection(Environment.GetEnvironmentVariable("DALRAZO_BD") ?? "Host=/tmp/dalrazo-bd;Username=dalrazo;Database=dalrazo");
+            conexion.Open();
+            string v_datos = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "bd", "datos.sql");
+            Ejecutar(File.ReadAllText(v_datos));
+            conector = new Conector(conexion);
+        }
+
+        public void Dispose()
+        {
+            conexion.Dispose();
+        }
+
+        protected void Ejecutar(string p_sql, params object[] p_valores)
+        {
+            using (NpgsqlCommand v_comando = Comando(p_sql, p_valores)) v_comando.ExecuteNonQuery();
+        }
+
+        protected object Valor(string p_sql, params object[] p_valores)
+        {
+            using (NpgsqlCommand v_comando = Comando(p_sql, p_valores)) return v_comando.ExecuteScalar();
+        }
+
+        /// <summary>
+        /// Sets a parameter of the sample company.
+        /// </summary>
+        protected void Parametro(string p_nombre, string p_valor)
+        {
+            Ejecutar("DELETE FROM erp.param_emp WHERE nombre = @p0 AND emp_cod = '01'", p_nombre);
+            Ejecutar("INSERT INTO erp.param_emp (empgrupo_cod, emp_cod, nombre, valor) VALUES ('G1', '01', @p0, @p1)", p_nombre, p_valor);
+        }
+
+        private NpgsqlCommand Comando(string p_sql, object[] p_valores)
+        {
+            NpgsqlCommand v_comando = new NpgsqlCommand(p_sql, conexion);
+            for (int i = 0; i < p_valores.Length; i++) v_comando.Parameters.AddWithValue("p" + i, p_valores[i] ?? DBNull.Value);
+            return v_comando;
+        }
+    }
+
+    /// <summary>
+    /// Answers the dialogs a test opens, as a user would: each step acts on the next new modal form
+    /// that is shown (a message box, a list, a dialog).
+    /// </summary>
+    public sealed class Guion : IDisposable
+    {
+        private readonly Queue<Action<Form>> pasos;
+        private readonly Timer reloj = new Timer { Interval = 100 };
+        private Form ultimo;
+        public readonly List<string> Mensajes = new List<string>();
+
+        public Guion(params Action<Form>[] p_pasos)
+        {
+            pasos = new Queue<Action<Form>>(p_pasos);
+            reloj.Tick += (s, e) =>
+            {
+                Form v_formulario = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                if (v_formulario == null || v_formulario == ultimo || pasos.Count == 0) return;
+                ultimo = v_formulario;
+                Mensajes.Add(Textos(v_formulario));
+                Action<Form> v_paso = pasos.Dequeue();
+                v_formulario.BeginInvoke(new Action(() => v_paso(v_formulario)));
+            };
+            reloj.Start();
+        }
+
+        public bool Terminado { get { return pasos.Count == 0; } }
+
+        public void Dispose()
+        {
+            reloj.Dispose();
+        }
+
+        /// <summary>
+        /// Clicks the button whose text or name is given.
+        /// </summary>
+        public static void Pulsar(Form p_formulario, string p_boton)
+        {
+            Buscar<Button>(p_formulario).First(b => b.Text == p_boton || b.Name == p_boton).PerformClick();
+        }
+
+        public static Action<Form> Pulsa(string p_boton)
+        {
+            return f => Pulsar(f, p_boton);
+        }
+
+        public static IEnumerable<T> Buscar<T>(Control p_control) where T : Control
+        {
+            foreach (Control v_hijo in p_control.Controls)
+            {
+                if (v_hijo is T) yield return (T)v_hijo;
+                foreach (T v_nieto in Buscar<T>(v_hijo)) yield return v_nieto;
+            }
+        }
+
+        private static string Textos(Form p_formulario)
+        {
+            return string.Join(" | ", new[] { p_formulario.Text }.Concat(Buscar<Label>(p_formulario).Select(l => l.Text)));
+        }
+    }
+}
