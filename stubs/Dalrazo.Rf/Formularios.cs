@@ -35,21 +35,59 @@ namespace Dalrazo.Rf
         public Image Icono { get; private set; }
     }
 
+    /// <summary>
+    /// Modal message box over the calling form.
+    /// </summary>
     public static class CuadroMensaje
     {
         public static void Abrir(Form p_formulario, string p_mensaje)
         {
-            throw new NotImplementedException("issue 5");
+            Abrir(p_formulario, p_mensaje, BotonCuadroMensaje.Aceptar);
         }
 
+        /// <summary>
+        /// Answers the button pressed: OK for Aceptar, Yes or No for YesNo.
+        /// </summary>
         public static DialogResult Abrir(Form p_formulario, string p_mensaje, BotonCuadroMensaje p_botones)
         {
-            throw new NotImplementedException("issue 5");
+            if (p_botones == BotonCuadroMensaje.YesNo)
+                return Mostrar(p_formulario, p_mensaje, 1, new[] { "Sí", "No" }) == 1 ? DialogResult.Yes : DialogResult.No;
+            Mostrar(p_formulario, p_mensaje, 1, new[] { "Aceptar" });
+            return DialogResult.OK;
         }
 
+        /// <summary>
+        /// Answers the position (from 1) of the button pressed, or 0 when the box is closed without
+        /// one; p_botonPorDefecto is the button that Enter presses.
+        /// </summary>
         public static int Abrir(Form p_formulario, string p_mensaje, int p_botonPorDefecto, params string[] p_botones)
         {
-            throw new NotImplementedException("issue 5");
+            return Mostrar(p_formulario, p_mensaje, p_botonPorDefecto, p_botones);
+        }
+
+        private static int Mostrar(Form p_formulario, string p_mensaje, int p_botonPorDefecto, string[] p_botones)
+        {
+            using (Form v_cuadro = new Form())
+            {
+                int v_respuesta = 0;
+                v_cuadro.Text = p_formulario != null ? p_formulario.Text : "";
+                v_cuadro.StartPosition = FormStartPosition.CenterParent;
+                v_cuadro.ClientSize = new Size(240, 140);
+                v_cuadro.ControlBox = false;
+                FlowLayoutPanel v_botones = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
+                for (int i = p_botones.Length; i >= 1; i--)
+                {
+                    int v_indice = i;
+                    Button v_boton = new Button { Text = p_botones[i - 1], AutoSize = true };
+                    v_boton.Click += (s, e) => { v_respuesta = v_indice; v_cuadro.Close(); };
+                    v_botones.Controls.Add(v_boton);
+                    if (i == p_botonPorDefecto) v_cuadro.AcceptButton = v_boton;
+                }
+                v_cuadro.Controls.Add(new Label { Text = p_mensaje, Dock = DockStyle.Fill, Padding = new Padding(6) });
+                v_cuadro.Controls.Add(v_botones);
+                v_cuadro.ShowDialog(p_formulario != null && p_formulario.Visible ? p_formulario : null);
+                return v_respuesta;
+            }
         }
     }
 
