@@ -74,26 +74,45 @@ namespace Dalrazo.Rf.Expedicion.Tests
         private Form ultimo;
         public readonly List<string> Mensajes = new List<string>();
 
+        private DateTime ultimoPaso = DateTime.Now;
+        private Exception error;
+
         public Guion(params Action<Form>[] p_pasos)
         {
             pasos = new Queue<Action<Form>>(p_pasos);
             reloj.Tick += (s, e) =>
             {
                 Form v_formulario = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                // A step that failed, or a dialog nobody answers, closes every form so the test ends.
+                if (v_formulario != null && (error != null || DateTime.Now - ultimoPaso > TimeSpan.FromSeconds(30)))
+                {
+                    error = error ?? new TimeoutException("Diálogo sin respuesta: " + Textos(v_formulario));
+                    foreach (Form v_abierto in Application.OpenForms.Cast<Form>().Reverse().ToArray()) v_abierto.Close();
+                    return;
+                }
                 if (v_formulario == null || v_formulario == ultimo || pasos.Count == 0) return;
                 ultimo = v_formulario;
+                ultimoPaso = DateTime.Now;
                 Mensajes.Add(Textos(v_formulario));
                 Action<Form> v_paso = pasos.Dequeue();
-                v_formulario.BeginInvoke(new Action(() => v_paso(v_formulario)));
+                v_formulario.BeginInvoke(new Action(() =>
+                {
+                    try { v_paso(v_formulario); }
+                    catch (Exception v_excepcion) { error = v_excepcion; }
+                }));
             };
             reloj.Start();
         }
 
         public bool Terminado { get { return pasos.Count == 0; } }
 
+        /// <summary>
+        /// Fails the test when a step failed or a dialog was left unanswered.
+        /// </summary>
         public void Dispose()
         {
             reloj.Dispose();
+            if (error != null) throw new InvalidOperationException("Guion: " + error.Message, error);
         }
 
         /// <summary>

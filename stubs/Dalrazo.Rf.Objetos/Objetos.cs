@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Dalrazo.Datos;
 using Dalrazo.Datos.Entidades;
+using Dalrazo.Rf.Lov;
 
 namespace Dalrazo.Rf.Objetos
 {
@@ -44,11 +45,18 @@ namespace Dalrazo.Rf.Objetos
         }
     }
 
-    public class FormularioTransportistas : Form
+    /// <summary>
+    /// Carrier picker: the list of values over the carriers given.
+    /// </summary>
+    public static class FormularioTransportistas
     {
         public static DialogResult Abrir(Transportista[] p_transportistas, out Transportista p_transportista)
         {
-            throw new NotImplementedException("issue 5");
+            p_transportista = UtilidadesListaDeValores.Mostrar(UtilidadesListaDeValores.ListaDeValores(p_transportistas)
+                .Titulo("Seleccione un transportista")
+                .Columna(x => x.Selector(p_registro => p_registro.Codigo).Titulo("Código"))
+                .Columna(x => x.Selector(p_registro => p_registro.Nombre).Titulo("Nombre").Estilo(EstiloColumna.RestoEspacio)), null);
+            return p_transportista != null ? DialogResult.OK : DialogResult.Cancel;
         }
     }
 }

@@ -1,7 +1,12 @@
 // Stand-in for the framework's base form, message box, progress dialog and print callback (Dalrazo.Rf).
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.Linq;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 using System.Windows.Forms;
 using Dalrazo.Datos.Logica;
 using Dalrazo.Windows.Forms;
@@ -33,6 +38,26 @@ namespace Dalrazo.Rf
         }
 
         public Image Icono { get; private set; }
+
+        /// <summary>
+        /// Mono's simple bindings do not follow INotifyPropertyChanged: each binding to a binding
+        /// source re-reads its value when the source reports a changed item.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            foreach (Binding v_enlace in Controles(this).SelectMany(p_control => p_control.DataBindings.Cast<Binding>()))
+            {
+                BindingSource v_fuente = v_enlace.DataSource as BindingSource;
+                if (v_fuente != null)
+                    v_fuente.ListChanged += (s, a) => { if (a.ListChangedType == ListChangedType.ItemChanged) v_enlace.ReadValue(); };
+            }
+        }
+
+        private static IEnumerable<Control> Controles(Control p_control)
+        {
+            return p_control.Controls.Cast<Control>().SelectMany(p_hijo => new[] { p_hijo }.Concat(Controles(p_hijo)));
+        }
     }
 
     /// <summary>
@@ -97,11 +122,52 @@ namespace Dalrazo.Rf
         Cancelada
     }
 
+    /// <summary>
+    /// Modal dialog that runs a task on a background thread and shows its progress notices.
+    /// </summary>
     public static class ProgresoTarea
     {
+        /// <summary>
+        /// The task works on the caller's open transaction and cannot be interrupted safely, so
+        /// Cancelar (or closing the dialog) only waits for it to end and then answers Cancelada; the
+        /// caller rolls back. An exception thrown by the task is rethrown once the dialog closed.
+        /// </summary>
         public static ResultadoTarea Ejecutar(ITarea p_tarea)
         {
-            throw new NotImplementedException("issue 5");
+            bool v_cancelada = false, v_terminada = false;
+            ExceptionDispatchInfo v_error = null;
+            using (Form v_dialogo = new Form())
+            {
+                Label v_mensaje = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter };
+                Button v_cancelar = new Button { Text = "Cancelar", Dock = DockStyle.Bottom };
+                v_dialogo.Text = "Procesando";
+                v_dialogo.ClientSize = new Size(220, 90);
+                v_dialogo.ControlBox = false;
+                v_dialogo.StartPosition = FormStartPosition.CenterParent;
+                v_dialogo.Controls.Add(v_mensaje);
+                v_dialogo.Controls.Add(v_cancelar);
+                v_cancelar.Click += (s, e) => v_dialogo.Close();
+                v_dialogo.FormClosing += (s, e) =>
+                {
+                    if (v_terminada) return;
+                    // Closing before the end is a cancel request: the dialog stays until the task ends.
+                    e.Cancel = v_cancelada = true;
+                    v_cancelar.Enabled = false;
+                    v_mensaje.Text = "Cancelando...";
+                };
+                DelegadoInformarProgreso v_informar = (s, a) => v_dialogo.BeginInvoke(new Action(() => { if (!v_cancelada) v_mensaje.Text = a.Mensaje; }));
+                p_tarea.InformarProgreso += v_informar;
+                v_dialogo.Shown += (s, e) => new Thread(() =>
+                {
+                    try { p_tarea.Ejecutar(); }
+                    catch (Exception v_excepcion) { v_error = ExceptionDispatchInfo.Capture(v_excepcion); }
+                    v_dialogo.BeginInvoke(new Action(() => { v_terminada = true; v_dialogo.Close(); }));
+                }) { IsBackground = true }.Start();
+                v_dialogo.ShowDialog();
+                p_tarea.InformarProgreso -= v_informar;
+            }
+            if (v_error != null) v_error.Throw();
+            return v_cancelada ? ResultadoTarea.Cancelada : ResultadoTarea.Completada;
         }
     }
 
