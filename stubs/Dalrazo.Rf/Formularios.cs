@@ -31,8 +31,10 @@ namespace Dalrazo.Rf
         {
             this.Icono = p_icono;
             this.Owner = p_propietario;
+            // The title frame takes the form but for a bottom strip where the screens put their buttons.
             this.marco1 = new Marco();
-            this.marco1.Dock = DockStyle.Fill;
+            this.marco1.SetBounds(0, 0, this.ClientSize.Width, this.ClientSize.Height - 30);
+            this.marco1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.marco1.Name = "marco1";
             this.Controls.Add(this.marco1);
         }
