@@ -76,7 +76,7 @@ namespace Dalrazo.Rf.Expedicion.Tests
         [Fact]
         public void ConfirmarConTransportistaYVehiculoDeLasListasGeneraElAlbaranYLoImprime()
         {
-            using (var v_bloqueo = new Bloqueo(conexion.ConnectionString))
+            using (var v_bloqueo = Bloquea())
             using (var g = new Guion(
                 f => Guion.Pulsar(f, "botonGGMENVIO"), Elige("T02"),
                 f => Guion.Pulsar(f, "botonGGVEHICULO"), Elige("V3"),
@@ -94,10 +94,10 @@ namespace Dalrazo.Rf.Expedicion.Tests
         [Fact]
         public void CodigosTecleadosSeCompruebanEImprimirTambienImprimeLasEtiquetas()
         {
-            using (var v_bloqueo = new Bloqueo(conexion.ConnectionString))
+            using (var v_bloqueo = Bloquea())
             using (var g = new Guion(
-                f => Teclea(f, "textoGGMENVIO_COD", "T09"), Guion.Pulsa("Aceptar"),
-                f => { Teclea(f, "textoGGMENVIO_COD", "T02"); Teclea(f, "textoGGVEHICULO_COD", "V3"); Guion.Pulsar(f, "botonImprimir"); },
+                f => Guion.Teclea(f, "textoGGMENVIO_COD", "T09"), Guion.Pulsa("Aceptar"),
+                f => { Guion.Teclea(f, "textoGGMENVIO_COD", "T02"); Guion.Teclea(f, "textoGGVEHICULO_COD", "V3"); Guion.Pulsar(f, "botonImprimir"); },
                 f => v_bloqueo.Dispose(), Guion.Pulsa("Aceptar")))
             {
                 AbrirConfirmacion(Pedido(4));
@@ -110,7 +110,7 @@ namespace Dalrazo.Rf.Expedicion.Tests
         [Fact]
         public void CancelarEnElProgresoEsperaYDeshaceElAlbaran()
         {
-            using (var v_bloqueo = new Bloqueo(conexion.ConnectionString))
+            using (var v_bloqueo = Bloquea())
             using (var g = new Guion(
                 f => Guion.Pulsar(f, "botonContinuar"),
                 f => { Guion.Pulsar(f, "Cancelar"); v_bloqueo.Dispose(); },
@@ -127,7 +127,7 @@ namespace Dalrazo.Rf.Expedicion.Tests
         {
             // Line 2 asks for more than lot L002 holds (12): ENTREGA_LOTE refuses it after the header
             // and line 1 were written.
-            using (var v_bloqueo = new Bloqueo(conexion.ConnectionString))
+            using (var v_bloqueo = Bloquea())
             using (var g = new Guion(
                 f => Guion.Pulsar(f, "botonContinuar"), f => v_bloqueo.Dispose(), Guion.Pulsa("Aceptar"), f => f.Close()))
             {
@@ -188,13 +188,9 @@ namespace Dalrazo.Rf.Expedicion.Tests
             Assert.False(File.Exists(spool));
         }
 
-        /// <summary>
-        /// Makes current the grid row whose first cell shows p_valor.
-        /// </summary>
         private static void Marca(Form f, string p_valor)
         {
-            DataGridView v_tabla = Guion.Buscar<DataGridView>(f).First();
-            v_tabla.CurrentCell = v_tabla.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[0].Value) == p_valor).Cells[0];
+            Guion.Marca(Guion.Buscar<DataGridView>(f).First(), 0, p_valor);
         }
 
         private static Action<Form> Elige(string p_valor)
@@ -206,38 +202,6 @@ namespace Dalrazo.Rf.Expedicion.Tests
         {
             return string.Join(" / ", Guion.Buscar<DataGridView>(f).First().Rows.Cast<DataGridViewRow>()
                 .Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue))));
-        }
-
-        /// <summary>
-        /// Types into the box and presses Enter, which moves on to the next field.
-        /// </summary>
-        private static void Teclea(Form f, string p_cuadro, string p_texto)
-        {
-            CuadroTexto v_cuadro = Guion.Buscar<CuadroTexto>(f).First(c => c.Name == p_cuadro);
-            v_cuadro.Focus();
-            v_cuadro.Text = p_texto;
-            v_cuadro.Siguiente.Focus();
-        }
-
-        /// <summary>
-        /// Locks PV/1's lines from a second connection, so a generation waits (with its progress dialog
-        /// shown) until Dispose.
-        /// </summary>
-        private sealed class Bloqueo : IDisposable
-        {
-            private readonly NpgsqlConnection conexion;
-
-            public Bloqueo(string p_cadena)
-            {
-                conexion = new NpgsqlConnection(p_cadena);
-                conexion.Open();
-                using (var v_comando = new NpgsqlCommand("SELECT 1 FROM erp.ggpedlin WHERE ped_id = 1 FOR UPDATE", conexion, conexion.BeginTransaction())) v_comando.ExecuteNonQuery();
-            }
-
-            public void Dispose()
-            {
-                conexion.Dispose();
-            }
         }
 
         #endregion

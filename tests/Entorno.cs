@@ -55,6 +55,18 @@ namespace Dalrazo.Rf.Expedicion.Tests
             Ejecutar("INSERT INTO erp.param_emp (empgrupo_cod, emp_cod, nombre, valor) VALUES ('G1', '01', @p0, @p1)", p_nombre, p_valor);
         }
 
+        /// <summary>
+        /// Holds PV/1's lines from a second connection, so a generation waits with its progress dialog
+        /// shown until the connection is closed.
+        /// </summary>
+        protected NpgsqlConnection Bloquea()
+        {
+            NpgsqlConnection v_conexion = new NpgsqlConnection(conexion.ConnectionString);
+            v_conexion.Open();
+            using (NpgsqlCommand v_comando = new NpgsqlCommand("SELECT 1 FROM erp.ggpedlin WHERE ped_id = 1 FOR UPDATE", v_conexion, v_conexion.BeginTransaction())) v_comando.ExecuteNonQuery();
+            return v_conexion;
+        }
+
         private NpgsqlCommand Comando(string p_sql, object[] p_valores)
         {
             NpgsqlCommand v_comando = new NpgsqlCommand(p_sql, conexion);
@@ -126,6 +138,25 @@ namespace Dalrazo.Rf.Expedicion.Tests
         public static Action<Form> Pulsa(string p_boton)
         {
             return f => Pulsar(f, p_boton);
+        }
+
+        /// <summary>
+        /// Types into the box and presses Enter, which moves on to the next field (checking this one).
+        /// </summary>
+        public static void Teclea(Form p_formulario, string p_cuadro, string p_texto)
+        {
+            Dalrazo.Windows.Forms.CuadroTexto v_cuadro = Buscar<Dalrazo.Windows.Forms.CuadroTexto>(p_formulario).First(c => c.Name == p_cuadro);
+            v_cuadro.Focus();
+            v_cuadro.Text = p_texto;
+            v_cuadro.Siguiente.Focus();
+        }
+
+        /// <summary>
+        /// Makes current the grid row whose cell in that column shows the value.
+        /// </summary>
+        public static void Marca(DataGridView p_tabla, int p_columna, string p_valor)
+        {
+            p_tabla.CurrentCell = p_tabla.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[p_columna].Value) == p_valor).Cells[0];
         }
 
         public static IEnumerable<T> Buscar<T>(Control p_control) where T : Control

@@ -70,9 +70,9 @@ namespace Dalrazo.Rf.Expedicion.Tests
                 },
                 f =>
                 {
-                    Teclea(f, "textoGGMENVIO_COD", "T09");
-                    Teclea(f, "textoGGMENVIO_COD", "T01");
-                    Teclea(f, "textoGGVEHICULO_COD", "V2");
+                    Guion.Teclea(f, "textoGGMENVIO_COD", "T09");
+                    Guion.Teclea(f, "textoGGMENVIO_COD", "T01");
+                    Guion.Teclea(f, "textoGGVEHICULO_COD", "V2");
                     Guion.Pulsar(f, "Aceptar");
                 },
                 Guion.Pulsa("Aceptar"));
@@ -263,17 +263,6 @@ namespace Dalrazo.Rf.Expedicion.Tests
             Hijo<TextBox>(f, "textoCantidad").Text = p_cantidad;
         }
 
-        /// <summary>
-        /// Types into the box and presses Enter, which moves on to the next field (checking this one).
-        /// </summary>
-        private static void Teclea(Form f, string p_cuadro, string p_texto)
-        {
-            CuadroTexto v_cuadro = Hijo<CuadroTexto>(f, p_cuadro);
-            v_cuadro.Focus();
-            v_cuadro.Text = p_texto;
-            v_cuadro.Siguiente.Focus();
-        }
-
         private static DataGridViewRow[] Filas(Form f, string p_tabla)
         {
             return Hijo<DataGridView>(f, p_tabla).Rows.Cast<DataGridViewRow>().ToArray();
@@ -281,7 +270,7 @@ namespace Dalrazo.Rf.Expedicion.Tests
 
         private static void Marca(Form f, string p_tabla, int p_columna, string p_valor)
         {
-            Hijo<DataGridView>(f, p_tabla).CurrentCell = Filas(f, p_tabla).First(r => Convert.ToString(r.Cells[p_columna].Value) == p_valor).Cells[0];
+            Guion.Marca(Hijo<DataGridView>(f, p_tabla), p_columna, p_valor);
         }
 
         /// <summary>
@@ -290,18 +279,6 @@ namespace Dalrazo.Rf.Expedicion.Tests
         private static string Lineas(Form f)
         {
             return string.Join(" / ", Filas(f, "tablaLineas").Select(r => string.Join(" ", r.Cells[0].Value, r.Cells[2].Value, r.Cells[3].Value)));
-        }
-
-        /// <summary>
-        /// Holds PV/1's lines from a second connection, so a generation waits with its progress dialog
-        /// shown until the connection is closed.
-        /// </summary>
-        private NpgsqlConnection Bloquea()
-        {
-            NpgsqlConnection v_conexion = new NpgsqlConnection(conexion.ConnectionString);
-            v_conexion.Open();
-            using (var v_comando = new NpgsqlCommand("SELECT 1 FROM erp.ggpedlin WHERE ped_id = 1 FOR UPDATE", v_conexion, v_conexion.BeginTransaction())) v_comando.ExecuteNonQuery();
-            return v_conexion;
         }
 
         #endregion
