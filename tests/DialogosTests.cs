@@ -47,7 +47,7 @@ namespace Dalrazo.Rf.Expedicion.Tests
         public void NuevoPideElTipoDePaleYNingunoLoDejaFuera()
         {
             PedidoVenta v_pedido = Pedido(4);
-            using (var g = new Guion(Guion.Pulsa("Nuevo"), Elige("CAJ")))
+            using (var g = new Guion(Guion.Pulsa("Nuevo"), Guion.Elige("CAJ")))
             {
                 Assert.Equal(DialogResult.OK, AbrirBultos(Bultos(v_pedido), v_pedido, out string v_tipo, out int? v_n_bulto));
                 Assert.Equal(new object[] { "CAJ", null }, new object[] { v_tipo, v_n_bulto });
@@ -78,8 +78,8 @@ namespace Dalrazo.Rf.Expedicion.Tests
         {
             using (var v_bloqueo = Bloquea())
             using (var g = new Guion(
-                f => Guion.Pulsar(f, "botonGGMENVIO"), Elige("T02"),
-                f => Guion.Pulsar(f, "botonGGVEHICULO"), Elige("V3"),
+                f => Guion.Pulsar(f, "botonGGMENVIO"), Guion.Elige("T02"),
+                f => Guion.Pulsar(f, "botonGGVEHICULO"), Guion.Elige("V3"),
                 f => Guion.Pulsar(f, "botonContinuar"), f => v_bloqueo.Dispose(), Guion.Pulsa("Aceptar")))
             {
                 Assert.Equal(DialogResult.OK, AbrirConfirmacion(Pedido(4)));
@@ -191,11 +191,6 @@ namespace Dalrazo.Rf.Expedicion.Tests
         private static void Marca(Form f, string p_valor)
         {
             Guion.Marca(Guion.Buscar<DataGridView>(f).First(), 0, p_valor);
-        }
-
-        private static Action<Form> Elige(string p_valor)
-        {
-            return f => { Marca(f, p_valor); Guion.Pulsar(f, "Aceptar"); };
         }
 
         private static string Filas(Form f)

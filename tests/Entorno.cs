@@ -159,6 +159,14 @@ namespace Dalrazo.Rf.Expedicion.Tests
             p_tabla.CurrentCell = p_tabla.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[p_columna].Value) == p_valor).Cells[0];
         }
 
+        /// <summary>
+        /// In a list, chooses the row whose first cell shows the value.
+        /// </summary>
+        public static Action<Form> Elige(string p_valor)
+        {
+            return f => { Marca(Buscar<DataGridView>(f).First(), 0, p_valor); Pulsar(f, "Aceptar"); };
+        }
+
         public static IEnumerable<T> Buscar<T>(Control p_control) where T : Control
         {
             foreach (Control v_hijo in p_control.Controls)

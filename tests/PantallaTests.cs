@@ -42,19 +42,24 @@ namespace Dalrazo.Rf.Expedicion.Tests
         [Fact]
         public void PedidoDesconocidoOHistoricoSeRechazanYElDeObservacionesSeCargaColoreado()
         {
+            // ART1 available 10: less than PV/3's 12 and PV/1's 24 pending; ART3 none; ART2 54.
+            Ejecutar("UPDATE erp.gaexist SET c_reserv1 = 230 WHERE gaart_cod = 'ART1'");
             string v_colores = null;
+            Func<Form, string> v_filas = f => string.Join(" / ", Filas(f, "tablaLineas").Select(r => r.Cells[0].Value + " " + r.DefaultCellStyle.BackColor.Name));
             Guion g = Pantalla(f =>
                 {
                     Carga(f, "PV", "9");
                     Carga(f, "PV", "2");
                     Carga(f, "PV", "3");
-                    v_colores = string.Join(" / ", Filas(f, "tablaLineas").Select(r => r.Cells[0].Value + " " + r.DefaultCellStyle.BackColor.Name));
+                    v_colores = v_filas(f);
+                    Carga(f, "PV", "1");
+                    v_colores += " // " + v_filas(f);
                 },
                 Guion.Pulsa("Aceptar"), Guion.Pulsa("Aceptar"), Guion.Pulsa("Aceptar"));
             Assert.EndsWith("| " + string.Format(Recursos.ErrorPedidoNoEncontrado, "PV", 9), g.Mensajes[1]);
             Assert.EndsWith("| " + Recursos.ErrorPedidoHistorico, g.Mensajes[2]);
             Assert.EndsWith("| Entregar por la mañana", g.Mensajes[3]);
-            Assert.Equal("ART3 ffea5656 / ART1 0", v_colores);
+            Assert.Equal("ART3 ffea5656 / ART1 ffffd800 // ART1 ffffd800 / ART2 0", v_colores);
         }
 
         [Fact]
@@ -131,6 +136,16 @@ namespace Dalrazo.Rf.Expedicion.Tests
         }
 
         [Fact]
+        public void ConLotesNegativosElDialogoAceptaMasQueElStock()
+        {
+            Ejecutar("UPDATE erp.param_emp SET valor = 'S' WHERE nombre = 'PDA_PERMITE_LOTES_NEGATIVOS'");
+            string v_lineas = null;
+            Pantalla(f => { Carga(f, "PV", "1"); Marca(f, "tablaLineas", 0, "ART2"); Guion.Pulsar(f, "Preparar"); v_lineas = Lineas(f); },
+                f => { Lote(f, "L002", "50"); Guion.Pulsar(f, "Aceptar"); }, Guion.Pulsa("No"));
+            Assert.Equal("ART1 24 0 / ART2 12 50", v_lineas);
+        }
+
+        [Fact]
         public void LecturaGs1AbreElDialogoEnSuLoteConSuCantidadYUnLoteDesconocidoSeAvisa()
         {
             string v_fila = null, v_lineas = null;
@@ -154,6 +169,21 @@ namespace Dalrazo.Rf.Expedicion.Tests
                 Guion.Pulsa("Aceptar"));
             Assert.EndsWith("| " + Mensajes.ErrorCantidadPreparadaSuperaDisponible, g.Mensajes[1]);
             Assert.Equal("ART1 24 20 / ART2 12 0", v_lineas);
+        }
+
+        [Fact]
+        public void ConPantallaDeBultosCadaNuevoAbreElSiguienteYLaConfirmacionLosCuenta()
+        {
+            Parametro("PDA_PANTALLA_BULTOS", "S");
+            string v_bultos = null;
+            NpgsqlConnection v_bloqueo = null;
+            Pantalla(f => { Carga(f, "PV", "1"); Lee(f, "ART1"); Prepara(f, "24"); Lee(f, "(240)ART2(10)L001(37)5"); Guion.Pulsar(f, "Confirmar"); },
+                Guion.Pulsa("Nuevo"), Guion.Elige("EUR"), Guion.Pulsa("Aceptar"), Guion.Pulsa("Nuevo"), Guion.Elige("AME"),
+                f => { v_bultos = Hijo<TextBox>(f, "textoBultos").Text; v_bloqueo = Bloquea(); Guion.Pulsar(f, "botonContinuar"); },
+                f => v_bloqueo.Dispose(), Guion.Pulsa("Aceptar"));
+            Assert.Equal("2", v_bultos);
+            Assert.Equal("1 EUR 24 / 2 AME 5", Valor(@"SELECT string_agg(b.n_bulto || ' ' || b.gvpalletip_cod || ' ' || k.c_uni1, ' / ' ORDER BY b.n_bulto)
+                FROM erp.ggalbbul b JOIN erp.ggalbbulcon k ON k.alb_id = b.alb_id AND k.n_bulto = b.n_bulto JOIN erp.ggalbcab c ON c.id = b.alb_id WHERE c.ped_id = 1"));
         }
 
         [Fact]
@@ -194,10 +224,14 @@ namespace Dalrazo.Rf.Expedicion.Tests
         public void ConLineasPendientesPreguntaSiDejarlasHistoricasYConPPreguntaSiImprimir()
         {
             Parametro("PDA_PREGUNTA_GGPEDLIN_HIST_SN", "S");
+            Parametro("PDA_PREGUNTA_GGPEDLIN_HIST_DEF", "");
             Parametro("SGA_IMPRIMIR_ALB_CONFIRMAR", "P");
             NpgsqlConnection v_bloqueo = null;
+            string v_defecto = null;
             Guion g = Pantalla(f => { Carga(f, "PV", "1"); Lee(f, "ART1"); Prepara(f, "24"); v_bloqueo = Bloquea(); Guion.Pulsar(f, "Confirmar"); },
-                f => v_bloqueo.Dispose(), Guion.Pulsa("Si"), Guion.Pulsa("Sí"), Guion.Pulsa("Aceptar"));
+                f => v_bloqueo.Dispose(), f => { v_defecto = ((Button)f.AcceptButton).Text; Guion.Pulsar(f, "Si"); }, Guion.Pulsa("Sí"), Guion.Pulsa("Aceptar"));
+            // An empty default counts as "N": the question's default button is "No".
+            Assert.Equal("No", v_defecto);
             Assert.EndsWith("| ¿Desea imprimir el albarán?", g.Mensajes[3]);
             Assert.Equal("S", Valor("SELECT hist FROM erp.ggpedcab WHERE n_pedido = 1"));
             Assert.Equal(new[] { "ALBARAN\tALB_VENTA\tIMP_ALBARANES\tAV\t2" }, File.ReadAllLines(spool));
