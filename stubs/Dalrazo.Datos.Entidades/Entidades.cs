@@ -75,11 +75,6 @@ namespace Dalrazo.Datos.Entidades
             return p_conector.Ejecutar(c => Modulo.Cs_accspy_pkg.DAME_TRANSPORTISTAS(c.Transaccion, p_empresa.Grupo.Codigo, p_empresa.Codigo, null, null)
                 .Select(r => new Transportista(r.GGMENVIO_COD, r.GGMENVIO_NOMBRE)).ToArray());
         }
-
-        public override string ToString()
-        {
-            return this.Nombre;
-        }
     }
 
     public class Articulo
@@ -94,14 +89,12 @@ namespace Dalrazo.Datos.Entidades
 
     public class Almacen
     {
-        public Almacen(string p_codigo, string p_descripcion)
+        public Almacen(string p_codigo)
         {
             this.Codigo = p_codigo;
-            this.Descripcion = p_descripcion;
         }
 
         public string Codigo { get; private set; }
-        public string Descripcion { get; private set; }
     }
 
     public static class UtilidadesArticulo
@@ -138,9 +131,8 @@ namespace Dalrazo.Datos.Entidades
         public static Almacen ObtenerAlmacen(IContexto p_contexto, IGrupoEmpresa p_grupo, string p_gaalmnom_cod)
         {
             using (IDbCommand v_comando = Sql.Comando(p_contexto.Transaccion,
-                "SELECT descrip FROM erp.gaalmnom WHERE empgrupo_cod = @p0 AND gaalmnom_cod = @p1", p_grupo.Codigo, p_gaalmnom_cod))
-            using (IDataReader v_lector = v_comando.ExecuteReader())
-                return v_lector.Read() ? new Almacen(p_gaalmnom_cod, v_lector[0] as string) : null;
+                "SELECT 1 FROM erp.gaalmnom WHERE empgrupo_cod = @p0 AND gaalmnom_cod = @p1", p_grupo.Codigo, p_gaalmnom_cod))
+                return v_comando.ExecuteScalar() != null ? new Almacen(p_gaalmnom_cod) : null;
         }
     }
 
@@ -242,13 +234,11 @@ namespace Dalrazo.Datos.Entidades
 
     public class ParametroDalrazo
     {
-        public ParametroDalrazo(string p_nombre, string p_valor)
+        public ParametroDalrazo(string p_valor)
         {
-            this.Nombre = p_nombre;
             this.Valor = p_valor;
         }
 
-        public string Nombre { get; private set; }
         public string Valor { get; private set; }
     }
 
@@ -261,7 +251,7 @@ namespace Dalrazo.Datos.Entidades
         public static ParametroDalrazo ObtenerParametroDalrazo(IContexto p_contexto, string p_nombre, IEmpresa p_empresa = null, string p_valorDefecto = null)
         {
             string v_valor = Modulo.Param_pkg.DAME_PARAM_EMP(p_contexto.Transaccion, p_empresa == null ? null : p_empresa.Grupo.Codigo, p_empresa == null ? null : p_empresa.Codigo, p_nombre, p_valorDefecto);
-            return new ParametroDalrazo(p_nombre, v_valor);
+            return new ParametroDalrazo(v_valor);
         }
     }
 }
