@@ -13,38 +13,36 @@ namespace Dalrazo.Datos
 {
     public class PaqueteCs_accspy_pkg
     {
-        private readonly IDbTransaction transaccion;
-
         internal PaqueteCs_accspy_pkg(IDbTransaction p_transaccion)
         {
-            this.transaccion = p_transaccion;
+            this.Transaccion = p_transaccion;
         }
 
-        internal IDbTransaction Transaccion { get { return this.transaccion; } }
+        internal IDbTransaction Transaccion { get; private set; }
 
         public string EXISTE_PEDIDO_SN(string p_empgrupo_cod, string p_emp_cod, string p_tipo_doc, string p_ggpedtip_cod, int p_n_pedido)
         {
-            return Modulo.Cs_accspy_pkg.EXISTE_PEDIDO_SN(this.transaccion, p_empgrupo_cod, p_emp_cod, p_tipo_doc, p_ggpedtip_cod, p_n_pedido);
+            return Modulo.Cs_accspy_pkg.EXISTE_PEDIDO_SN(this.Transaccion, p_empgrupo_cod, p_emp_cod, p_tipo_doc, p_ggpedtip_cod, p_n_pedido);
         }
 
         public void GGALBCAB_DAME_BULTOS_PESO(string p_empgrupo_cod, string p_emp_cod, string p_tipo_doc, string p_ggalbtip_cod, int? p_n_albaran, out long? p_bultos, out decimal? p_peso)
         {
-            Modulo.Cs_accspy_pkg.GGALBCAB_DAME_BULTOS_PESO(this.transaccion, p_empgrupo_cod, p_emp_cod, p_tipo_doc, p_ggalbtip_cod, p_n_albaran, out p_bultos, out p_peso);
+            Modulo.Cs_accspy_pkg.GGALBCAB_DAME_BULTOS_PESO(this.Transaccion, p_empgrupo_cod, p_emp_cod, p_tipo_doc, p_ggalbtip_cod, p_n_albaran, out p_bultos, out p_peso);
         }
 
         public string DAME_GMENVIO_PEDIDO(string p_empgrupo_cod, string p_emp_cod, string p_tipo_doc, string p_ggpedtip_cod, int p_n_pedido, string p_dato1, string p_dato2)
         {
-            return Bd40.Funcion.Crear<__DAME_GMENVIO_PEDIDO>(this.transaccion.Connection, null)(this.transaccion, p_empgrupo_cod, p_emp_cod, p_tipo_doc, p_ggpedtip_cod, p_n_pedido, p_dato1, p_dato2);
+            return Bd40.Funcion.Crear<__DAME_GMENVIO_PEDIDO>(this.Transaccion.Connection, null)(this.Transaccion, p_empgrupo_cod, p_emp_cod, p_tipo_doc, p_ggpedtip_cod, p_n_pedido, p_dato1, p_dato2);
         }
 
         public decimal? DAME_GGPEDLIN_C_SERV1(string p_empgrupo_cod, string p_emp_cod, string p_tipo_doc, string p_ggpedtip_cod, int p_n_pedido, int p_n_lin)
         {
-            return Bd40.Funcion.Crear<__DAME_GGPEDLIN_C_SERV1>(this.transaccion.Connection, null)(this.transaccion, p_empgrupo_cod, p_emp_cod, p_tipo_doc, p_ggpedtip_cod, p_n_pedido, p_n_lin);
+            return Bd40.Funcion.Crear<__DAME_GGPEDLIN_C_SERV1>(this.Transaccion.Connection, null)(this.Transaccion, p_empgrupo_cod, p_emp_cod, p_tipo_doc, p_ggpedtip_cod, p_n_pedido, p_n_lin);
         }
 
         public void ACTUALIZA_GGPEDLIN_C_UNI1(string p_empgrupo_cod, string p_emp_cod, string p_tipo_doc, string p_ggpedtip_cod, int p_n_pedido, int p_n_lin, decimal p_c_uni1)
         {
-            Bd40.Funcion.Crear<__ACTUALIZA_GGPEDLIN_C_UNI1>(this.transaccion.Connection, null)(this.transaccion, p_empgrupo_cod, p_emp_cod, p_tipo_doc, p_ggpedtip_cod, p_n_pedido, p_n_lin, p_c_uni1);
+            Bd40.Funcion.Crear<__ACTUALIZA_GGPEDLIN_C_UNI1>(this.Transaccion.Connection, null)(this.Transaccion, p_empgrupo_cod, p_emp_cod, p_tipo_doc, p_ggpedtip_cod, p_n_pedido, p_n_lin, p_c_uni1);
         }
 
         [Nombre("CS_ACCSPY_PKG.DAME_GMENVIO_PEDIDO")]
