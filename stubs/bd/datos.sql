@@ -14,12 +14,11 @@
 --     4  T02/V3  line 1 ART1 36 (12 served), line 2 ART2 6; open note AV/1 of 2024-05-20 with
 --                line 1 (ART1 12 UD) in package 1 (EUR), weight 6, 1 package
 --     5  T01/V1  historic, line 1 ART1 10 pending
-TRUNCATE erp.emp, erp.param_emp, erp.prompt, erp.lista_parametros, erp.gaunitip, erp.gaart, erp.gaartuni,
+TRUNCATE erp.param_emp, erp.prompt, erp.lista_parametros, erp.gaunitip, erp.gaart, erp.gaartuni,
   erp.gaalmnom, erp.gaexist, erp.ggmenvio, erp.ggvehiculo, erp.gvpalletip, erp.ggpedtip, erp.ggpedcab,
   erp.ggpedlin, erp.ggpedobs, erp.ggalbcab, erp.ggalblin, erp.ggalblot, erp.ggalbbul, erp.ggalbbulcon
   RESTART IDENTITY CASCADE;
 
-INSERT INTO erp.emp VALUES ('G1', '01', 'Dalrazo Demo S.L.');
 INSERT INTO erp.param_emp (empgrupo_cod, emp_cod, nombre, valor) VALUES
  ('G1','01','PDA_UNIDAD2_SN','S'), ('G1','01','PDA_PANTALLA_BULTOS','S'), ('G1','01','PDA_EXPEDICION_NO_DISPO_SN','S'),
  ('G1','01','PDA_GGCLIPR_OBSTIP','EXP'), ('G1','01','PDA_CONTROL_EXISTENCIAS_SN','S'), ('G1','01','PDA_GVPALLETIP_COD','EUR'),

@@ -6,8 +6,7 @@ CREATE SCHEMA erp;
 CREATE SCHEMA cs_accspy_pkg; CREATE SCHEMA param_pkg; CREATE SCHEMA ggmenvio_pkg;
 CREATE SCHEMA gaart_pkg; CREATE SCHEMA global; CREATE SCHEMA rf_sga_pkg;
 
--- Companies; company parameters (null group/company = general value); screen prompt texts
-CREATE TABLE erp.emp (empgrupo_cod text, emp_cod text, nombre text, PRIMARY KEY (empgrupo_cod, emp_cod));
+-- Company parameters (null group/company = general value); screen prompt texts
 CREATE TABLE erp.param_emp (empgrupo_cod text, emp_cod text, nombre text NOT NULL, valor text);
 CREATE TABLE erp.prompt (formato text, item text, texto text, PRIMARY KEY (formato, item));
 -- Parameter lists passed to package functions by id

@@ -1,6 +1,6 @@
 -- Stands in for the ERP's Oracle packages (CS_ACCSPY_PKG, PARAM_PKG, GGMENVIO_PKG, GAART_PKG,
 -- GLOBAL, RF_SGA_PKG): one schema per package, one function per package function, working on
--- the erp tables (esquema.sql). Signatures follow notes/contract.md. Re-runnable.
+-- the erp tables (esquema.sql). Re-runnable.
 -- Order and note keys are passed on positionally ($n = the n-th IN parameter).
 
 -- ===== helpers (erp) =====
@@ -310,9 +310,9 @@ CREATE OR REPLACE FUNCTION cs_accspy_pkg.termina_entrega(p_empgrupo_cod text, p_
   p_dato1 text, p_id_lisparam numeric, p_dato2 text, OUT tipo_mensaje text, OUT mensaje text) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 BEGIN
-  UPDATE erp.ggalbcab SET ggmenvio_cod=coalesce(p_ggmenvio_cod, ggmenvio_cod),
-    ggvehiculo_cod=coalesce((SELECT l.valor_car FROM erp.lista_parametros l WHERE l.id=p_id_lisparam
-      AND upper(l.nombre)='P_GGVEHICULO_COD' LIMIT 1), ggvehiculo_cod),
+  UPDATE erp.ggalbcab SET ggmenvio_cod=p_ggmenvio_cod,
+    ggvehiculo_cod=(SELECT l.valor_car FROM erp.lista_parametros l WHERE l.id=p_id_lisparam
+      AND upper(l.nombre)='P_GGVEHICULO_COD' LIMIT 1),
     gvpalletip_cod=coalesce(p_gvpalletip_cod, gvpalletip_cod), peso=p_peso, bultos=p_bultos, estado='C'
     WHERE id=erp.alb_id($1, $2, $3, $4, $5);
   IF FOUND THEN tipo_mensaje := 'OK';
