@@ -146,29 +146,60 @@ namespace Dalrazo.Rf.Expedicion.Tests
         }
 
         [Fact]
-        public void LecturaGs1AbreElDialogoEnSuLoteConSuCantidadYUnLoteDesconocidoSeAvisa()
+        public void LecturaGs1AbreElDialogoEnSuLoteConSuCantidadQueSeCompruebaYUnLoteDesconocidoSeAvisa()
         {
             string v_fila = null, v_lineas = null;
-            Guion g = Pantalla(f => { Carga(f, "PV", "1"); Lee(f, "(240)ART2(10)L001(37)5"); v_lineas = Lineas(f); Lee(f, "(240)ART2(10)L999"); },
+            Guion g = Pantalla(f =>
+                {
+                    Carga(f, "PV", "1");
+                    Lee(f, "(240)ART2(10)L002(37)5");
+                    Lee(f, "(240)ART2(10)L002(37)50");
+                    v_lineas = Lineas(f);
+                    Lee(f, "(240)ART2(10)L999");
+                },
                 f =>
                 {
-                    v_fila = string.Join(" ", Hijo<DataGridView>(f, "tablaDetalles").CurrentRow.Cells.Cast<DataGridViewCell>().Take(4).Select(c => c.Value));
+                    v_fila = string.Join(" ", Hijo<DataGridView>(f, "tablaDetalles").CurrentRow.Cells.Cast<DataGridViewCell>().Take(4).Select(c => c.Value)) + " " + Hijo<TextBox>(f, "textoCantidad").Text;
                     Guion.Pulsar(f, "Aceptar");
                 },
-                Guion.Pulsa("Aceptar"), Guion.Pulsa("Cancelar"));
-            Assert.Equal("A-01 L001 30 5", v_fila);
+                Guion.Pulsa("Aceptar"), Guion.Pulsa("Aceptar"), Guion.Pulsa("Aceptar"), Guion.Pulsa("Cancelar"));
+            Assert.Equal("A-01 L002 12 5 5", v_fila);
+            Assert.EndsWith("| " + Mensajes.ErrorCantidadPreparadaSuperaDisponible, g.Mensajes[2]);
             Assert.Equal("ART1 24 0 / ART2 12 5", v_lineas);
-            Assert.EndsWith("| No existe el lote L999", g.Mensajes[2]);
+            Assert.EndsWith("| No existe el lote L999", g.Mensajes[4]);
         }
 
         [Fact]
-        public void CantidadDeUnaReferenciaLeidaSeRechazaSobreElStockCuandoControlExistenciasDiceS()
+        public void LaSegundaUnidadTecleadaLlegaALaLineaDelAlbaranYASuLote()
+        {
+            NpgsqlConnection v_bloqueo = null;
+            Pantalla(f => { Carga(f, "PV", "1"); Marca(f, "tablaLineas", 0, "ART2"); Guion.Pulsar(f, "Preparar"); v_bloqueo = Bloquea(); Guion.Pulsar(f, "Confirmar"); },
+                f => { Lote(f, "L001", "8"); Hijo<TextBox>(f, "textoCantidad2").Text = "1"; Guion.Pulsar(f, "Aceptar"); },
+                f => v_bloqueo.Dispose(), Guion.Pulsa("Aceptar"));
+            Assert.Equal("8 1 / 8 1", Valor(@"SELECT l.c_uni1 || ' ' || l.c_uni2 || ' / ' || o.c_uni1 || ' ' || o.c_uni2 FROM erp.ggalblin l
+                JOIN erp.ggalblot o ON o.alb_id = l.alb_id AND o.n_lin = l.n_lin JOIN erp.ggalbcab c ON c.id = l.alb_id WHERE c.ped_id = 1"));
+        }
+
+        [Fact]
+        public void CantidadDeUnaReferenciaLeidaSeRechazaSobreElStockCuandoControlExistenciasDiceSOSinExistencias()
         {
             string v_lineas = null;
-            Guion g = Pantalla(f => { Carga(f, "PV", "1"); Lee(f, "ART1"); Prepara(f, "300"); Prepara(f, "20"); v_lineas = Lineas(f); },
-                Guion.Pulsa("Aceptar"));
+            Guion g = Pantalla(f =>
+                {
+                    Carga(f, "PV", "1");
+                    Lee(f, "ART1");
+                    Prepara(f, "300");
+                    Prepara(f, "20");
+                    v_lineas = Lineas(f);
+                    Ejecutar("UPDATE erp.gaexist SET c_stock1 = 0 WHERE gaart_cod = 'ART2'");
+                    Carga(f, "PV", "1");
+                    Lee(f, "ART2");
+                    Prepara(f, "5");
+                },
+                Guion.Pulsa("Aceptar"), Guion.Pulsa("Aceptar"));
             Assert.EndsWith("| " + Mensajes.ErrorCantidadPreparadaSuperaDisponible, g.Mensajes[1]);
             Assert.Equal("ART1 24 20 / ART2 12 0", v_lineas);
+            Assert.EndsWith("| El artículo ART2 no tiene existencias en ninguna ubicación.", g.Mensajes[2]);
         }
 
         [Fact]

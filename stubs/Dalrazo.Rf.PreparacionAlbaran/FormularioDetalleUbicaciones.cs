@@ -12,17 +12,23 @@ using Dalrazo.Windows.Forms;
 namespace Dalrazo.Rf.PreparacionAlbaran
 {
     /// <summary>
-    /// The quantity typed for the chosen row is stored on its detail once ValidarCantidadPreparada
-    /// accepts it (Enter, or Aceptar before closing); the caller keeps the details on OK.
+    /// The quantities typed for the chosen row (the second unit's when it is shown) are stored on its
+    /// detail once ValidarCantidadPreparada accepts them (Enter, or Aceptar before closing); the
+    /// caller keeps the details on OK.
     /// </summary>
     public class FormularioDetalleUbicaciones : Form
     {
         private DetalleUbicaciones detalles;
         private Cantidad cantidadPendiente;
-        private string unidad;
+        private string unidad, unidad2;
         private Tabla tablaDetalles;
-        private TextBox textoCantidad;
+        private TextBox textoCantidad, textoCantidad2;
+        private TableLayoutPanel panelCantidad2;
         private Label etiquetaArticulo;
+        /// <summary>
+        /// The row a scan chose; the grid makes its first row current when it is shown.
+        /// </summary>
+        private DataGridViewRow filaElegida;
 
         public FormularioDetalleUbicaciones()
         {
@@ -30,7 +36,8 @@ namespace Dalrazo.Rf.PreparacionAlbaran
             this.tablaDetalles = FormularioPreparacionAlbaran.CrearTabla("tablaDetalles", "Ubic.", "Lote", "Stock", "Prep.", "St. 2", "Pr. 2");
             this.tablaDetalles.CurrentCellChanged += (s, e) => this.MostrarCantidad();
             this.textoCantidad = new TextBox { Name = "textoCantidad", TextAlign = HorizontalAlignment.Right };
-            this.textoCantidad.KeyDown += (s, e) =>
+            this.textoCantidad2 = new TextBox { Name = "textoCantidad2", TextAlign = HorizontalAlignment.Right };
+            KeyEventHandler v_enter = (s, e) =>
             {
                 if (e.KeyCode == Keys.Enter)
                 {
@@ -38,6 +45,8 @@ namespace Dalrazo.Rf.PreparacionAlbaran
                     this.AplicarCantidad();
                 }
             };
+            this.textoCantidad.KeyDown += v_enter;
+            this.textoCantidad2.KeyDown += v_enter;
             Button v_botonCancelar = FormularioPreparacionAlbaran.CrearBoton("botonCancelar", "Cancelar", () => { });
             v_botonCancelar.DialogResult = DialogResult.Cancel;
             this.CancelButton = v_botonCancelar;
@@ -46,7 +55,9 @@ namespace Dalrazo.Rf.PreparacionAlbaran
             v_botones.Controls.Add(FormularioPreparacionAlbaran.CrearBoton("botonAceptar", "Aceptar", () => { if (this.AplicarCantidad()) this.DialogResult = DialogResult.OK; }));
             TableLayoutPanel v_cantidad = FormularioPreparacionAlbaran.CrearFila(new Label { Text = "Cantidad:", AutoSize = true, Anchor = AnchorStyles.Left }, this.textoCantidad);
             v_cantidad.Dock = DockStyle.Bottom;
-            this.Controls.AddRange(new Control[] { this.tablaDetalles, v_cantidad, v_botones, this.etiquetaArticulo });
+            this.panelCantidad2 = FormularioPreparacionAlbaran.CrearFila(new Label { Text = "Cantidad 2:", AutoSize = true, Anchor = AnchorStyles.Left }, this.textoCantidad2);
+            this.panelCantidad2.Dock = DockStyle.Bottom;
+            this.Controls.AddRange(new Control[] { this.tablaDetalles, v_cantidad, this.panelCantidad2, v_botones, this.etiquetaArticulo });
             this.ClientSize = new Size(240, 320);
         }
 
@@ -61,6 +72,8 @@ namespace Dalrazo.Rf.PreparacionAlbaran
             this.detalles = p_detalles;
             this.cantidadPendiente = p_cantidadPendiente;
             this.unidad = p_articulo.PrimeraUnidad;
+            this.unidad2 = p_mostrarSegundaUnidad ? p_articulo.SegundaUnidad : null;
+            this.panelCantidad2.Visible = p_mostrarSegundaUnidad;
             this.etiquetaArticulo.Text = string.Format("{0} {1}\nPendiente: {2} {3}", p_articulo.Codigo, p_articulo.Descripcion, p_cantidadPendiente, this.unidad)
                 + (p_mostrarSegundaUnidad ? string.Format(" ({0} {1})", p_cantidadPendiente2, p_articulo.SegundaUnidad) : "");
             this.tablaDetalles.Columns[4].Visible = this.tablaDetalles.Columns[5].Visible = p_mostrarSegundaUnidad;
@@ -105,14 +118,27 @@ namespace Dalrazo.Rf.PreparacionAlbaran
                 this.detalles.Add(v_detalle);
                 v_fila = this.AnadirFila(v_detalle);
             }
-            if (p_cantidad.HasValue)
-            {
-                ((IDetalleUbicacion)v_fila.Tag).CantidadPreparada = p_cantidad.Value;
-                this.MostrarFila(v_fila);
-            }
+            this.filaElegida = v_fila;
             this.tablaDetalles.CurrentCell = v_fila.Cells[0];
             this.MostrarCantidad();
+            if (p_cantidad.HasValue)
+            {
+                // A scanned quantity is checked as a typed one; a refused one is reported and the row
+                // keeps its value.
+                this.textoCantidad.Text = ((decimal)p_cantidad.Value).ToString();
+                this.AplicarCantidad();
+            }
             return true;
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            if (this.filaElegida != null)
+            {
+                this.tablaDetalles.CurrentCell = this.filaElegida.Cells[0];
+                this.MostrarCantidad();
+            }
         }
 
         protected void NavegarACantidadPreparada()
@@ -139,30 +165,36 @@ namespace Dalrazo.Rf.PreparacionAlbaran
         {
             if (this.tablaDetalles.CurrentRow == null)
                 return;
-            Cantidad v_preparada = ((IDetalleUbicacion)this.tablaDetalles.CurrentRow.Tag).CantidadPreparada;
+            IDetalleUbicacion v_detalle = (IDetalleUbicacion)this.tablaDetalles.CurrentRow.Tag;
+            Cantidad v_preparada = v_detalle.CantidadPreparada;
             this.textoCantidad.Text = (v_preparada == 0 && this.CantidadPreparadaPorDefecto() ? this.cantidadPendiente : v_preparada).ToString();
+            this.textoCantidad2.Text = v_detalle.CantidadPreparada2.ToString();
         }
 
         /// <summary>
-        /// Stores the typed quantity on the chosen row; a refused one is reported and the row keeps its
-        /// value.
+        /// Stores the typed quantities on the chosen row (an empty second one clears it); a refused one
+        /// is reported and the row keeps its values.
         /// </summary>
         private bool AplicarCantidad()
         {
-            decimal v_cantidad;
-            string v_mensaje;
+            decimal v_cantidad, v_valor2;
+            string v_mensaje = null;
             if (this.tablaDetalles.CurrentRow == null || !decimal.TryParse(this.textoCantidad.Text, out v_cantidad))
                 return true;
             IDetalleUbicacion v_detalle = (IDetalleUbicacion)this.tablaDetalles.CurrentRow.Tag;
-            if (v_cantidad == v_detalle.CantidadPreparada)
-                return true;
-            if (!this.ValidarCantidadPreparada(v_cantidad, v_detalle.Cantidad, this.unidad, out v_mensaje))
+            Cantidad? v_cantidad2 = v_detalle.CantidadPreparada2;
+            if (this.unidad2 != null)
+                v_cantidad2 = decimal.TryParse(this.textoCantidad2.Text, out v_valor2) ? v_valor2 : (Cantidad?)null;
+            if (v_cantidad != v_detalle.CantidadPreparada && !this.ValidarCantidadPreparada(v_cantidad, v_detalle.Cantidad, this.unidad, out v_mensaje)
+                || v_cantidad2.HasValue && v_detalle.Cantidad2.HasValue && (decimal?)v_cantidad2 != v_detalle.CantidadPreparada2
+                    && !this.ValidarCantidadPreparada(v_cantidad2.Value, v_detalle.Cantidad2.Value, this.unidad2, out v_mensaje))
             {
                 CuadroMensaje.Abrir(this, v_mensaje);
                 this.MostrarCantidad();
                 return false;
             }
             v_detalle.CantidadPreparada = v_cantidad;
+            v_detalle.CantidadPreparada2 = v_cantidad2;
             this.MostrarFila(this.tablaDetalles.CurrentRow);
             return true;
         }

@@ -273,7 +273,8 @@ namespace Dalrazo.Rf.PreparacionAlbaran
 
         /// <summary>
         /// The quantity typed for a read reference becomes the line's prepared quantity, taken from its
-        /// details in order up to each one's stock; what the stock does not cover goes on the first.
+        /// details in order up to each one's stock; what the stock does not cover goes on the first. A
+        /// line without details has nothing to take it from.
         /// </summary>
         private void PrepararCantidad()
         {
@@ -282,6 +283,11 @@ namespace Dalrazo.Rf.PreparacionAlbaran
             ILineaPedido v_linea = this.lineaReferencia;
             if (!decimal.TryParse(this.textoCantidad.Text, out v_cantidad))
                 return;
+            if (v_linea.DetalleUbicaciones.Count == 0)
+            {
+                CuadroMensaje.Abrir(this, string.Format("El artículo {0} no tiene existencias en ninguna ubicación.", v_linea.Articulo.Codigo));
+                return;
+            }
             if (!this.ValidarCantidadPreparada(v_cantidad, v_linea.DetalleUbicaciones.Sum(p_detalle => p_detalle.Cantidad), v_linea.Articulo.PrimeraUnidad, out v_mensaje))
             {
                 CuadroMensaje.Abrir(this, v_mensaje);

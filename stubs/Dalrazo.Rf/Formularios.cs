@@ -31,7 +31,9 @@ namespace Dalrazo.Rf
         {
             this.Icono = p_icono;
             this.Owner = p_propietario;
-            // The title frame takes the form but for a bottom strip where the screens put their buttons.
+            // The title frame takes the form (the handheld's screen, as the screens are designed) but for
+            // a bottom strip where the screens put their buttons.
+            this.ClientSize = new Size(240, 320);
             this.marco1 = new Marco();
             this.marco1.SetBounds(0, 0, this.ClientSize.Width, this.ClientSize.Height - 30);
             this.marco1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -85,7 +87,7 @@ namespace Dalrazo.Rf
 
         /// <summary>
         /// Answers the position (from 1) of the button pressed, or 0 when the box is closed without
-        /// one; p_botonPorDefecto is the button that Enter presses.
+        /// one; p_botonPorDefecto is the button that has the focus and that Enter presses.
         /// </summary>
         public static int Abrir(Form p_formulario, string p_mensaje, int p_botonPorDefecto, params string[] p_botones)
         {
@@ -108,7 +110,11 @@ namespace Dalrazo.Rf
                     Button v_boton = new Button { Text = p_botones[i - 1], AutoSize = true };
                     v_boton.Click += (s, e) => { v_respuesta = v_indice; v_cuadro.Close(); };
                     v_botones.Controls.Add(v_boton);
-                    if (i == p_botonPorDefecto) v_cuadro.AcceptButton = v_boton;
+                    if (i == p_botonPorDefecto)
+                    {
+                        v_cuadro.AcceptButton = v_boton;
+                        v_cuadro.Shown += (s, e) => v_boton.Focus();
+                    }
                 }
                 v_cuadro.Controls.Add(new Label { Text = p_mensaje, Dock = DockStyle.Fill, Padding = new Padding(6) });
                 v_cuadro.Controls.Add(v_botones);
