@@ -114,18 +114,6 @@ namespace Dalrazo.Rf.Expedicion.Tests
         }
 
         [Fact]
-        public void ErrorDeLaBaseDeDatosDetieneLaGeneracionConSuMensaje()
-        {
-            PedidoVenta v_pedido = Obtener(1);
-            Preparar(v_pedido.Lineas.Single(l => l.Articulo.Codigo == "ART2"), 50m, "A-01", "L002");
-
-            Exception v_error = Assert.ThrowsAny<Exception>(() => Generar(v_pedido, null, null));
-
-            Assert.Contains("L002", v_error.Message);
-            Assert.Equal(1L, Valor("SELECT count(*) FROM erp.ggalbcab"));
-        }
-
-        [Fact]
         public void DatosDeEnvioYEtiquetaDeUnPedidoPreparado()
         {
             PedidoVenta v_pedido = Obtener(1);

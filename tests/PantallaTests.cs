@@ -203,17 +203,17 @@ namespace Dalrazo.Rf.Expedicion.Tests
         }
 
         [Fact]
-        public void ConPantallaDeBultosCadaNuevoAbreElSiguienteYLaConfirmacionLosCuenta()
+        public void ConPantallaDeBultosNuevoAbreUnoSelecLeAnadeLaLineaYLaConfirmacionLosCuenta()
         {
             Parametro("PDA_PANTALLA_BULTOS", "S");
             string v_bultos = null;
             NpgsqlConnection v_bloqueo = null;
             Pantalla(f => { Carga(f, "PV", "1"); Lee(f, "ART1"); Prepara(f, "24"); Lee(f, "(240)ART2(10)L001(37)5"); Guion.Pulsar(f, "Confirmar"); },
-                Guion.Pulsa("Nuevo"), Guion.Elige("EUR"), Guion.Pulsa("Aceptar"), Guion.Pulsa("Nuevo"), Guion.Elige("AME"),
+                Guion.Pulsa("Nuevo"), Guion.Elige("EUR"), Guion.Pulsa("Aceptar"), f => { Marca(f, "tabla1", 0, "1"); Guion.Pulsar(f, "Selec."); },
                 f => { v_bultos = Hijo<TextBox>(f, "textoBultos").Text; v_bloqueo = Bloquea(); Guion.Pulsar(f, "botonContinuar"); },
                 f => v_bloqueo.Dispose(), Guion.Pulsa("Aceptar"));
-            Assert.Equal("2", v_bultos);
-            Assert.Equal("1 EUR 24 / 2 AME 5", Valor(@"SELECT string_agg(b.n_bulto || ' ' || b.gvpalletip_cod || ' ' || k.c_uni1, ' / ' ORDER BY b.n_bulto)
+            Assert.Equal("1", v_bultos);
+            Assert.Equal("1 EUR 24 / 1 EUR 5", Valor(@"SELECT string_agg(b.n_bulto || ' ' || b.gvpalletip_cod || ' ' || k.c_uni1, ' / ' ORDER BY b.n_bulto, k.n_lin)
                 FROM erp.ggalbbul b JOIN erp.ggalbbulcon k ON k.alb_id = b.alb_id AND k.n_bulto = b.n_bulto JOIN erp.ggalbcab c ON c.id = b.alb_id WHERE c.ped_id = 1"));
         }
 
