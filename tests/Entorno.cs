@@ -78,12 +78,16 @@ namespace Dalrazo.Rf.Expedicion.Tests
     /// <summary>
     /// Answers the dialogs a test opens, as a user would: each step acts on the next new modal form
     /// that is shown (a message box, a list, a dialog).
+    /// A dialog leaves the open forms as soon as it closes, while its loop still runs: the form below
+    /// then shows for a moment, and it is the form whose step opened that dialog. A form whose step
+    /// has not returned yet takes no other step, so the next one waits for the form it is meant for.
     /// </summary>
     public sealed class Guion : IDisposable
     {
         private readonly Queue<Action<Form>> pasos;
-        private readonly Timer reloj = new Timer { Interval = 100 };
+        private readonly Timer reloj = new Timer { Interval = 5 };
         private Form ultimo;
+        private readonly HashSet<Form> ocupados = new HashSet<Form>();
         public readonly List<string> Mensajes = new List<string>();
 
         private DateTime ultimoPaso = DateTime.Now;
@@ -102,8 +106,9 @@ namespace Dalrazo.Rf.Expedicion.Tests
                     foreach (Form v_abierto in Application.OpenForms.Cast<Form>().Reverse().ToArray()) v_abierto.Close();
                     return;
                 }
-                if (v_formulario == null || v_formulario == ultimo || pasos.Count == 0) return;
+                if (v_formulario == null || v_formulario == ultimo || ocupados.Contains(v_formulario) || pasos.Count == 0) return;
                 ultimo = v_formulario;
+                ocupados.Add(v_formulario);
                 ultimoPaso = DateTime.Now;
                 Mensajes.Add(Textos(v_formulario));
                 Action<Form> v_paso = pasos.Dequeue();
@@ -111,6 +116,7 @@ namespace Dalrazo.Rf.Expedicion.Tests
                 {
                     try { v_paso(v_formulario); }
                     catch (Exception v_excepcion) { error = v_excepcion; }
+                    finally { ocupados.Remove(v_formulario); }
                 }));
             };
             reloj.Start();
