@@ -66,10 +66,9 @@ namespace Dalrazo.Rf.Expedicion
             if (!string.IsNullOrEmpty(p_ggalbtip_cod) && p_n_albaran != null)
             {
                 Cs_accspy_pkg.GGALBCAB_DAME_BULTOS_PESO(p_transaccion, p_empgrupo_cod, p_emp_cod, "V", p_ggalbtip_cod, p_n_albaran, out long? v_bultos_eb, out decimal? v_peso_eb);
-                // Starts from one and adds the note's packages, counting one when none are
-                // recorded. For example, 3 stored packages give 4. Any selected packages later
+                // The note's packages, one when none are recorded. Any selected packages later
                 // replace this count, but the note's weight stays in the total.
-                v_bultos += (int)(v_bultos_eb ?? 1);
+                v_bultos = (int)(v_bultos_eb ?? 1);
                 // A note with no stored weight adds nothing.
                 v_peso += v_peso_eb ?? 0;
             }

@@ -93,7 +93,7 @@ namespace Dalrazo.Rf.Expedicion
 
         #region Constructor
         private Etiqueta(Datos.Entidades.Transportista transportista, int bultos, decimal peso)
-            : this(transportista, bultos, peso, 1)
+            : this(transportista, bultos, peso, bultos)
         {
         }
 
@@ -152,9 +152,8 @@ namespace Dalrazo.Rf.Expedicion
                 long? numeroBultos;
                 decimal? pesoAlbaran;
                 contexto.Cs_accspy_pkg.GGALBCAB_DAME_BULTOS_PESO(empresa.Grupo.Codigo, empresa.Codigo, "V", ggalbtip_cod, n_albaran, out numeroBultos, out pesoAlbaran);
-                // Counts one package on top of the note's, or two if the note gives none; e.g. a
-                // note with 3 packages gives 4.
-                bultos = bultos + (int)(numeroBultos ?? 1);
+                // The note's package count, or one if the note gives none.
+                bultos = (int)(numeroBultos ?? 1);
                 peso += (pesoAlbaran ?? 0);
             }
 

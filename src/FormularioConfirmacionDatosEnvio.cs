@@ -205,10 +205,10 @@ namespace Dalrazo.Rf.Expedicion
         {
             try
             {
-                // DialogResult is set only when generation did not throw. On error the message is
-                // shown and the form stays open.
-                GenerarAlbaran(false, impresorAlbaran);
-                DialogResult = DialogResult.OK;
+                // DialogResult is set only when the note was generated. On error or cancellation the
+                // message is shown and the form stays open.
+                if (GenerarAlbaran(false, impresorAlbaran))
+                    DialogResult = DialogResult.OK;
             }
             catch (Exception Excepcion)
             {
@@ -221,8 +221,8 @@ namespace Dalrazo.Rf.Expedicion
             try
             {
                 // Same as Continuar, but labels are printed too.
-                GenerarAlbaran(true, impresorAlbaran);
-                DialogResult = DialogResult.OK;
+                if (GenerarAlbaran(true, impresorAlbaran))
+                    DialogResult = DialogResult.OK;
             }
             catch (Exception Excepcion)
             {
@@ -282,9 +282,10 @@ namespace Dalrazo.Rf.Expedicion
         /// <summary>
         /// Generates the delivery note and then prints it. Printing runs in a second
         /// UtilidadesBd.Ejecutar call, so it starts only after the note has been returned from the
-        /// first. p_imprimirEtiqueta decides whether labels are also printed.
+        /// first. p_imprimirEtiqueta decides whether labels are also printed. Returns false when
+        /// the generation was cancelled.
         /// </summary>
-        protected void GenerarAlbaran(bool p_imprimirEtiqueta ,ImpresorDocumento<AlbaranVenta> p_impresorAlbaran)
+        protected bool GenerarAlbaran(bool p_imprimirEtiqueta ,ImpresorDocumento<AlbaranVenta> p_impresorAlbaran)
         {
             AlbaranVenta v_albaran;
             // Copies the bound values before opening the transaction, so edits made during
@@ -367,15 +368,16 @@ namespace Dalrazo.Rf.Expedicion
             }
             catch (TareaCancelada)
             {
-                // Returns without the success message. Since nothing is thrown, the button
+                // Returns false without the success message. Since nothing is thrown, the button
                 // handler's catch does not run.
                 CuadroMensaje.Abrir(this, Mensajes.GeneracionCancelada);
-                return;
+                return false;
             }
 
             // Reached only when both calls finished without an exception, so v_albaran is always
             // assigned here.
             CuadroMensaje.Abrir(this, string.Format(Mensajes.AlbaranGenerado, v_albaran.Tipo, v_albaran.Numero));
+            return true;
         }
         #endregion
         

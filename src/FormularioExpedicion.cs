@@ -474,8 +474,7 @@ namespace Dalrazo.Rf.Expedicion
             else
             {
                 v_numeroBultos = 0;
-                this.GenerarAlbaran(v_ggmenvio_cod, v_ggvehiculo_cod, v_numeroBultos, v_peso, v_etiquetas, false, v_bultos);
-                return true;
+                return this.GenerarAlbaran(v_ggmenvio_cod, v_ggvehiculo_cod, v_numeroBultos, v_peso, v_etiquetas, false, v_bultos);
             }
         }
 
@@ -543,7 +542,7 @@ namespace Dalrazo.Rf.Expedicion
                 );
         }
 
-        private void GenerarAlbaran(string p_ggmenvio_cod, string p_ggvehiculo_cod, int p_numeroBultos, decimal p_peso, int p_etiquetas, bool p_imprimirEtiqueta, FormularioSeleccionBulto.Bulto[] p_bultos)
+        private bool GenerarAlbaran(string p_ggmenvio_cod, string p_ggvehiculo_cod, int p_numeroBultos, decimal p_peso, int p_etiquetas, bool p_imprimirEtiqueta, FormularioSeleccionBulto.Bulto[] p_bultos)
         {
             AlbaranVenta v_albaran;
             try
@@ -650,7 +649,7 @@ namespace Dalrazo.Rf.Expedicion
             catch (TareaCancelada)
             {
                 CuadroMensaje.Abrir(this, Mensajes.GeneracionCancelada);
-                return;
+                return false;
             }
 
             CuadroMensaje.Abrir
@@ -663,6 +662,7 @@ namespace Dalrazo.Rf.Expedicion
                             v_albaran.Numero
                         )
                 );
+            return true;
         }
 
         public virtual void ImprimirAlbaran(IDbTransaction p_transaccion, string p_empgrupo_cod, string p_emp_cod, Albaran p_albaran)

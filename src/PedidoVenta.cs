@@ -74,8 +74,7 @@ namespace Dalrazo.Rf.Expedicion
               IConversorUnidadesArticulo conversor_alternativa = UtilidadesContexto.ObtenerConversor(contexto, empresa.Grupo, articulo, articulo.SegundaUnidad, codigo_modelo_unidad);
 
               // Articles without lot or location control get a single wildcard detail carrying the
-              // whole warehouse stock. cantidad1 is dereferenced without a check, so a null stock
-              // throws here.
+              // whole warehouse stock; a null stock (no stock record) becomes 0.
               if (!articulo.TieneControlLotes && !articulo.TieneControlUbicaciones)
               {
                 decimal? cantidad1;
@@ -94,7 +93,7 @@ namespace Dalrazo.Rf.Expedicion
                 DetalleUbicacionVentas detalle = new DetalleUbicacionVentas(
                     Dalrazo.Datos.Entidades.Ubicacion.Asterisco,
                     Dalrazo.Datos.Entidades.Lote.Asterisco,
-                    cantidad1.Value,
+                    cantidad1 ?? 0,
                     cantidad2);
                 ubicaciones.Add(detalle);
               }

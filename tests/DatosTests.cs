@@ -50,6 +50,10 @@ namespace Dalrazo.Rf.Expedicion.Tests
             LineaPedidoVenta v_art2 = v_pedido.Lineas.Single(l => l.Articulo.Codigo == "ART2");
             Assert.Equal(new[] { "A-01/L001", "A-01/L002", "A-02/L001" }, v_art2.DetalleUbicaciones.Select(d => d.Ubicacion.Codigo + "/" + d.Lote.Codigo).OrderBy(s => s));
             Assert.Equal(54m, (decimal)v_art2.CantidadDisponible);
+
+            // An article without lots or locations and with no stock record has no stock.
+            Ejecutar("DELETE FROM erp.gaexist WHERE gaart_cod = 'ART1'");
+            Assert.Equal(0m, (decimal)Obtener(1).Lineas.Single(l => l.Articulo.Codigo == "ART1").DetalleUbicaciones.Single().Cantidad);
         }
 
         [Fact]
@@ -136,12 +140,14 @@ namespace Dalrazo.Rf.Expedicion.Tests
         {
             PedidoVenta v_pedido = Obtener(4);
             Preparar(v_pedido.Lineas.Single(l => l.Articulo.Codigo == "ART1"), 4m);
+            Ejecutar("UPDATE erp.ggalbcab SET bultos = 3 WHERE n_albaran = 1");
 
+            // The weight adds the note's; packages and labels are the note's.
             ConfirmacionDatosEnvio v_datos = UtilidadesBd.Ejecutar(conexion, t => ConfirmacionDatosEnvio.Obtener(t, "G1", "01", v_pedido, "AV", 1, new Bulto[0]));
-            Assert.Equal("T02|V3|8|2|2", string.Join("|", v_datos.GGMENVIO_COD, v_datos.GGVEHICULO_COD, (int)v_datos.Peso, v_datos.Bultos, v_datos.Etiquetas));
+            Assert.Equal("T02|V3|8|3|3", string.Join("|", v_datos.GGMENVIO_COD, v_datos.GGVEHICULO_COD, (int)v_datos.Peso, v_datos.Bultos, v_datos.Etiquetas));
 
             Etiqueta v_etiqueta = conector.Ejecutar(c => Etiqueta.Obtener(c, empresa, v_pedido, "AV", 1));
-            Assert.Equal("8|2|1", string.Join("|", (int)v_etiqueta.Peso, v_etiqueta.Bultos, v_etiqueta.Etiquetas));
+            Assert.Equal("8|3|3", string.Join("|", (int)v_etiqueta.Peso, v_etiqueta.Bultos, v_etiqueta.Etiquetas));
 
             // Labels follow the package count until they are set.
             v_etiqueta.Bultos = 5;

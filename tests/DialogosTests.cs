@@ -114,9 +114,10 @@ namespace Dalrazo.Rf.Expedicion.Tests
             using (var g = new Guion(
                 f => Guion.Pulsar(f, "botonContinuar"),
                 f => { Guion.Pulsar(f, "Cancelar"); v_bloqueo.Dispose(); },
-                Guion.Pulsa("Aceptar")))
+                Guion.Pulsa("Aceptar"), f => f.Close()))
             {
-                AbrirConfirmacion(Pedido(4));
+                // The dialog stays open after the cancellation; closed, it answers Cancel.
+                Assert.Equal(DialogResult.Cancel, AbrirConfirmacion(Pedido(4)));
                 Assert.Contains(g.Mensajes, m => m.EndsWith("| " + Mensajes.GeneracionCancelada));
             }
             AssertSinAlbaran();

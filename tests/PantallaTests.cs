@@ -252,6 +252,17 @@ namespace Dalrazo.Rf.Expedicion.Tests
         }
 
         [Fact]
+        public void CancelarEnElProgresoConservaElPedidoPreparado()
+        {
+            NpgsqlConnection v_bloqueo = null;
+            string v_lineas = null;
+            Guion g = Pantalla(f => { Carga(f, "PV", "1"); Lee(f, "ART1"); Prepara(f, "24"); v_bloqueo = Bloquea(); Guion.Pulsar(f, "Confirmar"); v_lineas = Lineas(f); },
+                f => { Guion.Pulsar(f, "Cancelar"); v_bloqueo.Dispose(); }, Guion.Pulsa("Aceptar"));
+            Assert.EndsWith("| " + Mensajes.GeneracionCancelada, g.Mensajes[2]);
+            Assert.Equal("ART1 24 24 / ART2 12 0", v_lineas);
+        }
+
+        [Fact]
         public void ConLineasPendientesPreguntaSiDejarlasHistoricasYConPPreguntaSiImprimir()
         {
             Parametro("PDA_PREGUNTA_GGPEDLIN_HIST_SN", "S");

@@ -131,9 +131,10 @@ CREATE OR REPLACE FUNCTION cs_accspy_pkg.dame_peso_articulo(p_empgrupo_cod text,
 $$SELECT a.peso_uni1 * coalesce(p_unidades, global.gaunitip_c_conver_gaart(p_empgrupo_cod, p_gaart_cod, NULL,
   a.gaunitip_presen, NULL, a.gaunitip_uni1, p_cajas)) FROM erp.gaart a WHERE a.empgrupo_cod=p_empgrupo_cod AND a.gaart_cod=p_gaart_cod$$;
 
+-- null when the article has no stock record in the warehouse
 CREATE OR REPLACE FUNCTION cs_accspy_pkg.dame_existencias_almacen(p_empgrupo_cod text, p_gaart_cod text, p_gaalmnom_cod text,
   OUT cantidad1 numeric, OUT cantidad2 numeric) LANGUAGE sql AS
-$$SELECT s, erp.a_presen(p_empgrupo_cod, p_gaart_cod, s) FROM (SELECT coalesce(sum(c_stock1), 0) s FROM erp.gaexist
+$$SELECT s, erp.a_presen(p_empgrupo_cod, p_gaart_cod, s) FROM (SELECT sum(c_stock1) s FROM erp.gaexist
   WHERE empgrupo_cod=p_empgrupo_cod AND gaart_cod=p_gaart_cod AND gaalmnom_cod=p_gaalmnom_cod) x$$;
 
 -- stock rows per location and lot; filter 'NH' leaves out rows with zero stock
