@@ -86,13 +86,13 @@ namespace Dalrazo.Rf.Expedicion
         /// through both article units. A detail with no weight counts as zero, and an order with no
         /// lines weighs 0.
         /// </summary>
-        private static decimal CalcularPeso(IDbTransaction p_transaccion, string p_empgrupo_cod, IPedido p_pedido, string v_paramSGA_GAUNITIP_VISUAL)
+        private static decimal CalcularPeso(IDbTransaction p_transaccion, string p_empgrupo_cod, IPedido p_pedido, string p_paramSGA_GAUNITIP_VISUAL)
         {
             decimal v_peso = 0;
             foreach (var v_linea in p_pedido.Lineas)
             {
-                IConversorUnidadesArticulo v_conversor1 = Conversor.Obtener(p_transaccion, p_empgrupo_cod, v_linea.Articulo.Codigo, v_linea.Articulo.PrimeraUnidad, v_paramSGA_GAUNITIP_VISUAL);
-                IConversorUnidadesArticulo v_conversor2 = Conversor.Obtener(p_transaccion, p_empgrupo_cod, v_linea.Articulo.Codigo, v_linea.Articulo.SegundaUnidad, v_paramSGA_GAUNITIP_VISUAL);
+                IConversorUnidadesArticulo v_conversor1 = Conversor.Obtener(p_transaccion, p_empgrupo_cod, v_linea.Articulo.Codigo, v_linea.Articulo.PrimeraUnidad, p_paramSGA_GAUNITIP_VISUAL);
+                IConversorUnidadesArticulo v_conversor2 = Conversor.Obtener(p_transaccion, p_empgrupo_cod, v_linea.Articulo.Codigo, v_linea.Articulo.SegundaUnidad, p_paramSGA_GAUNITIP_VISUAL);
 
                 foreach (var v_detalle in v_linea.DetalleUbicaciones)
                 {

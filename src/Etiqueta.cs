@@ -135,11 +135,11 @@ namespace Dalrazo.Rf.Expedicion
             decimal peso = 0;
             foreach (var linea in pedido.Lineas)
             {
-                var conversorPrima = Datos.UtilidadesContexto.ObtenerConversor(contexto, empresa.Grupo, linea.Articulo, linea.Articulo.PrimeraUnidad, unidad);
+                var conversorPrimera = Datos.UtilidadesContexto.ObtenerConversor(contexto, empresa.Grupo, linea.Articulo, linea.Articulo.PrimeraUnidad, unidad);
                 var conversorSegunda = Datos.UtilidadesContexto.ObtenerConversor(contexto, empresa.Grupo, linea.Articulo, linea.Articulo.SegundaUnidad, unidad);
                 foreach (var detalleUbicacion in linea.DetalleUbicaciones)
                 {
-                    var pesoArticulo = Datos.UtilidadesCs_accspy_pkg.DAME_PESO_ARTICULO(contexto.Cs_accspy_pkg, conversorPrima, conversorSegunda, empresa.Grupo.Codigo, linea.Articulo.Codigo, linea.Almacen.Codigo, (decimal)detalleUbicacion.CantidadPreparada, null, null, null, detalleUbicacion.Lote.Codigo, detalleUbicacion.Ubicacion.Codigo, null, null);
+                    var pesoArticulo = Datos.UtilidadesCs_accspy_pkg.DAME_PESO_ARTICULO(contexto.Cs_accspy_pkg, conversorPrimera, conversorSegunda, empresa.Grupo.Codigo, linea.Articulo.Codigo, linea.Almacen.Codigo, (decimal)detalleUbicacion.CantidadPreparada, null, null, null, detalleUbicacion.Lote.Codigo, detalleUbicacion.Ubicacion.Codigo, null, null);
                     // A line whose weight comes back null adds nothing.
                     peso += pesoArticulo ?? 0;
                 }

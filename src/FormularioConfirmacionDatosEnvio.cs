@@ -167,11 +167,11 @@ namespace Dalrazo.Rf.Expedicion
             var datos = (ConfirmacionDatosEnvio) confirmacionDatosEnvioBindingSource.Current;
 
             // The list is built with whatever carrier code is set, even an empty one.
-            var v_listaTransportista = UtilidadesBd.Ejecutar(conexion, p_transaccion => 
+            var v_listaVehiculos = UtilidadesBd.Ejecutar(conexion, p_transaccion => 
                 Bd.Cs_accspy_pkg.DAME_GGVEHICULOS(p_transaccion, datos.GGMENVIO_COD).ToArray());
             
             var listaDeValores = UtilidadesListaDeValores
-                .ListaDeValores(v_listaTransportista)
+                .ListaDeValores(v_listaVehiculos)
                 .Titulo("Seleccione un vehículo")
                 .Columna(x => x.Selector(p_tipo => p_tipo.COD).Titulo("Código").Ancho(45,UnidadAncho.PorcentajeEspacio))
                 .Columna(x => x.Selector(p_tipo => p_tipo.DESCRIP).Titulo("Descripción").Estilo(EstiloColumna.RestoEspacio));
@@ -190,8 +190,8 @@ namespace Dalrazo.Rf.Expedicion
                 if (string.IsNullOrEmpty(datos.GGMENVIO_COD))
                 {
                 	datos.GGMENVIO_COD = v_ggvehiculo.GGMENVIO_COD;
-                    var v_descripCuenta = UtilidadesBd.Ejecutar(conexion, p_transaccion => Bd.Cs_accspy_pkg.DAME_DESCRIP_TRANSPORTISTA(p_transaccion, v_ggvehiculo.GGMENVIO_COD));
-                    datos.GGMENVIO_DESCRIP = v_descripCuenta;
+                    var v_descripTransportista = UtilidadesBd.Ejecutar(conexion, p_transaccion => Bd.Cs_accspy_pkg.DAME_DESCRIP_TRANSPORTISTA(p_transaccion, v_ggvehiculo.GGMENVIO_COD));
+                    datos.GGMENVIO_DESCRIP = v_descripTransportista;
                     
                 }
 
@@ -235,10 +235,10 @@ namespace Dalrazo.Rf.Expedicion
             // An empty code is not checked, so the field may be left blank.
             if (string.IsNullOrEmpty(textoGGMENVIO_COD.Text)) return;
             
-            var transportistOk = UtilidadesBd.Ejecutar(conexion, 
+            var transportistaOk = UtilidadesBd.Ejecutar(conexion, 
                 p_transaccion => Bd.Cs_accspy_pkg.EXISTE_GGMENVIO_SN(p_transaccion, textoGGMENVIO_COD.Text) == "S");
             
-            if(!transportistOk)
+            if(!transportistaOk)
             {
                 CuadroMensaje.Abrir(this, "El transportista indicado no existe");
                 // Cancelling keeps the focus in the box until a valid code or an empty one is
@@ -253,10 +253,10 @@ namespace Dalrazo.Rf.Expedicion
             // either code is empty.
             if (string.IsNullOrEmpty(textoGGMENVIO_COD.Text) || string.IsNullOrEmpty(textoGGVEHICULO_COD.Text)) return;
             
-            var transportistOk = UtilidadesBd.Ejecutar(conexion, 
+            var vehiculoOk = UtilidadesBd.Ejecutar(conexion, 
                 p_transaccion => Bd.Cs_accspy_pkg.EXISTE_GGVEHICULO_SN(p_transaccion,textoGGMENVIO_COD.Text,textoGGVEHICULO_COD.Text) == "S");
             
-            if(!transportistOk)
+            if(!vehiculoOk)
             {
                 CuadroMensaje.Abrir(this, "El vehículo indicado no existe");
                 e.Cancel = true;
@@ -305,7 +305,7 @@ namespace Dalrazo.Rf.Expedicion
                 // delivered.
                 v_albaran = UtilidadesBd.Ejecutar(conexion, p_transaccion =>
                 {
-                    var v_tareaGenarAlbaran = GeneradorAlbaran(
+                    var v_tareaGenerarAlbaran = GeneradorAlbaran(
                         p_transaccion,
                         empresa.Grupo.Codigo,
                         empresa.Codigo,
@@ -321,7 +321,7 @@ namespace Dalrazo.Rf.Expedicion
                         v_bultos,
                         f_albaran);
 
-                    var v_resultado = ProgresoTarea.Ejecutar(v_tareaGenarAlbaran);
+                    var v_resultado = ProgresoTarea.Ejecutar(v_tareaGenerarAlbaran);
 
                     // Throwing inside the lambda ends the transaction call with an exception. The
                     // catch below turns it into a message instead of an error.
@@ -354,7 +354,7 @@ namespace Dalrazo.Rf.Expedicion
                         }
                     }
 
-                    return v_tareaGenarAlbaran.Albaran;
+                    return v_tareaGenerarAlbaran.Albaran;
                 });
 
                 UtilidadesBd.Ejecutar(conexion, p_transaccion => 

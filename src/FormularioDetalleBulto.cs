@@ -16,7 +16,7 @@ namespace Dalrazo.Rf.Expedicion
     {
         private Tabla tabla1;
         private BindingSource detalleBultoBindingSource;
-        private DataGridViewTextBoxColumn gacajacodDataGridViewTextBoxColumn;
+        private DataGridViewTextBoxColumn gaartcodDataGridViewTextBoxColumn;
         private DataGridViewTextBoxColumn Gaart_descrip;
         private DataGridViewTextBoxColumn cuni1DataGridViewTextBoxColumn;
         private System.ComponentModel.IContainer components = null;
@@ -58,7 +58,7 @@ namespace Dalrazo.Rf.Expedicion
             DataGridViewCellStyle estiloCeldas = new DataGridViewCellStyle();
             this.tabla1 = new Tabla();
             this.detalleBultoBindingSource = new BindingSource(this.components);
-            this.gacajacodDataGridViewTextBoxColumn = new DataGridViewTextBoxColumn();
+            this.gaartcodDataGridViewTextBoxColumn = new DataGridViewTextBoxColumn();
             this.Gaart_descrip = new DataGridViewTextBoxColumn();
             this.cuni1DataGridViewTextBoxColumn = new DataGridViewTextBoxColumn();
             ((System.ComponentModel.ISupportInitialize)(this.tabla1)).BeginInit();
@@ -77,7 +77,7 @@ namespace Dalrazo.Rf.Expedicion
             this.tabla1.CellBorderStyle = DataGridViewCellBorderStyle.None;
             this.tabla1.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.tabla1.Columns.AddRange(new DataGridViewColumn[] {
-                this.gacajacodDataGridViewTextBoxColumn,
+                this.gaartcodDataGridViewTextBoxColumn,
                 this.Gaart_descrip,
                 this.cuni1DataGridViewTextBoxColumn});
             this.tabla1.DataSource = this.detalleBultoBindingSource;
@@ -104,13 +104,13 @@ namespace Dalrazo.Rf.Expedicion
             // 
             this.detalleBultoBindingSource.DataSource = typeof(DetalleBulto);
             // 
-            // gacajacodDataGridViewTextBoxColumn
+            // gaartcodDataGridViewTextBoxColumn
             // 
-            this.gacajacodDataGridViewTextBoxColumn.DataPropertyName = "Gaart_cod";
-            this.gacajacodDataGridViewTextBoxColumn.HeaderText = "Artículo";
-            this.gacajacodDataGridViewTextBoxColumn.Name = "gacajacodDataGridViewTextBoxColumn";
-            this.gacajacodDataGridViewTextBoxColumn.ReadOnly = true;
-            this.gacajacodDataGridViewTextBoxColumn.Width = 75;
+            this.gaartcodDataGridViewTextBoxColumn.DataPropertyName = "Gaart_cod";
+            this.gaartcodDataGridViewTextBoxColumn.HeaderText = "Artículo";
+            this.gaartcodDataGridViewTextBoxColumn.Name = "gaartcodDataGridViewTextBoxColumn";
+            this.gaartcodDataGridViewTextBoxColumn.ReadOnly = true;
+            this.gaartcodDataGridViewTextBoxColumn.Width = 75;
             // 
             // Gaart_descrip
             // 

@@ -701,9 +701,9 @@ namespace Dalrazo.Rf.Expedicion
 
 
             string v_etiquetas_alb_opcion = Bd.Param_pkg.DAME_PARAM_EMP(p_transaccion, p_empgrupo_cod, p_emp_cod, "PDA_ETIQUETAS_ALB_OPCION");
-            string v_etiuqetas_alb_impresora = Bd.Param_pkg.DAME_PARAM_EMP(p_transaccion, p_empgrupo_cod, p_emp_cod, "PDA_ETIQUETAS_ALB_IMPRESORA");
+            string v_etiquetas_alb_impresora = Bd.Param_pkg.DAME_PARAM_EMP(p_transaccion, p_empgrupo_cod, p_emp_cod, "PDA_ETIQUETAS_ALB_IMPRESORA");
 
-            DestinoImpresora v_destino = new DestinoImpresora(v_etiuqetas_alb_impresora);
+            DestinoImpresora v_destino = new DestinoImpresora(v_etiquetas_alb_impresora);
             var v_impresion = ControladorImpresion.Predeterminado(p_transaccion);
             UtilidadesImpresion.ImprimirEtiqueta(v_impresion, p_transaccion, v_etiquetas_alb_opcion, p_empgrupo_cod, p_emp_cod, p_albaran.Tipo, p_albaran.Numero, v_destino);
 

@@ -10,7 +10,7 @@ namespace Dalrazo.Rf.Expedicion
     partial class FormularioExpedicionDetalleUbicaciones
     {
         
-        public FormularioExpedicionDetalleUbicaciones(IConector conector, Image icono, DetalleUbicaciones detalleUbicaciones, Articulo articulo, Cantidad cantidadPendiente, System.Nullable<Cantidad> cantidadPendiente2, Ubicacion ubicacion, Lote lote, bool mostrarSegundaUnidad)
+        public FormularioExpedicionDetalleUbicaciones(IConector conector, Image icono, DetalleUbicaciones detalleUbicaciones, Articulo articulo, Cantidad cantidadPendiente, Cantidad? cantidadPendiente2, Ubicacion ubicacion, Lote lote, bool mostrarSegundaUnidad)
             :
                 base(conector, icono, detalleUbicaciones, articulo, cantidadPendiente, cantidadPendiente2, ubicacion, lote, mostrarSegundaUnidad)
         {
@@ -21,7 +21,7 @@ namespace Dalrazo.Rf.Expedicion
             conector.Ejecutar((IContexto contexto) => prompts.ActualizarPrompts(contexto));
         }
 
-        public FormularioExpedicionDetalleUbicaciones(IConector conector, Image icono, DetalleUbicaciones detalleUbicaciones, Articulo articulo, Cantidad cantidadPendiente, System.Nullable<Cantidad> cantidadPendiente2, Ubicacion ubicacion, Lote lote, bool mostrarSegundaUnidad, IdentificadorAplicacion[] identificadoresAplicacion)
+        public FormularioExpedicionDetalleUbicaciones(IConector conector, Image icono, DetalleUbicaciones detalleUbicaciones, Articulo articulo, Cantidad cantidadPendiente, Cantidad? cantidadPendiente2, Ubicacion ubicacion, Lote lote, bool mostrarSegundaUnidad, IdentificadorAplicacion[] identificadoresAplicacion)
             :
                 base(conector, icono, detalleUbicaciones, articulo, cantidadPendiente, cantidadPendiente2, ubicacion, lote, mostrarSegundaUnidad, identificadoresAplicacion)
         {
@@ -31,24 +31,23 @@ namespace Dalrazo.Rf.Expedicion
             if (identificadoresAplicacion != null)
             {
 
-                IdentificadorAplicacion identificadorAplicacion10 = identificadoresAplicacion.SingleOrDefault(ia => ia.Clave == "10");
-                IdentificadorAplicacion identificadorAplicacion37 = identificadoresAplicacion.SingleOrDefault(ia => ia.Clave == "37");
+                IdentificadorAplicacion identificadorLote = identificadoresAplicacion.SingleOrDefault(ia => ia.Clave == "10");
+                IdentificadorAplicacion identificadorCantidad = identificadoresAplicacion.SingleOrDefault(ia => ia.Clave == "37");
 
-                Lote lote2 = null;
-                if (identificadorAplicacion10 != null)
-                    lote2 = Lote.Crear(identificadorAplicacion10.Valor);
+                Lote loteLeido = null;
+                if (identificadorLote != null)
+                    loteLeido = Lote.Crear(identificadorLote.Valor);
 
 
-                System.Nullable<Cantidad> cantidad ;
-                cantidad = default(Nullable<Cantidad>);
-                if (identificadorAplicacion37 != null) { 
-                     cantidad = new Cantidad(Convert.ToDecimal(identificadorAplicacion37.Valor));
+                Cantidad? cantidad = null;
+                if (identificadorCantidad != null) { 
+                     cantidad = new Cantidad(Convert.ToDecimal(identificadorCantidad.Valor));
                 }
                 
 
-                bool establecido = this.EstablecerUbicacionLote(null, lote2, cantidad);
+                bool establecido = this.EstablecerUbicacionLote(null, loteLeido, cantidad);
                 if (!establecido)
-                    CuadroMensaje.Abrir(this, string.Format("No existe el lote {0}", lote2));
+                    CuadroMensaje.Abrir(this, string.Format("No existe el lote {0}", loteLeido));
             }
             else
                 this.navegarACantidadPreparadaAlAbrir = detalleUbicaciones.Count == 1;

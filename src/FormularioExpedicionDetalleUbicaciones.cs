@@ -19,7 +19,7 @@ namespace Dalrazo.Rf.Expedicion
         private bool navegarACantidadPreparadaAlAbrir;
         private Dalrazo.Windows.Forms.Prompts prompts;
 
-        public static System.Windows.Forms.DialogResult Abrir(Dalrazo.Datos.IConector conector, Image icono, Dalrazo.Datos.Entidades.Articulo articulo, Dalrazo.Rf.Cantidad cantidadPendiente, System.Nullable<Cantidad> cantidadPendiente2, ref DetalleUbicaciones detalles, bool mostrarSegundaUnidad, Dalrazo.Rf.Componentes.IdentificadorAplicacion[] identificadoresAplicacion)
+        public static System.Windows.Forms.DialogResult Abrir(Dalrazo.Datos.IConector conector, Image icono, Dalrazo.Datos.Entidades.Articulo articulo, Dalrazo.Rf.Cantidad cantidadPendiente, Cantidad? cantidadPendiente2, ref DetalleUbicaciones detalles, bool mostrarSegundaUnidad, Dalrazo.Rf.Componentes.IdentificadorAplicacion[] identificadoresAplicacion)
         {
             // Edits go to a copy, so the caller's detalles is replaced only when the dialog
             // returns OK and cancelling leaves it unchanged.
