@@ -130,8 +130,7 @@ namespace Dalrazo.Rf.Expedicion
             // Vehicle code goes through a parameter list rather than as a direct argument.
             AlbaranVenta.CS_ACCSPY_PKG_TERMINA_ENTREGA(p_transaccion, p_empgrupo_cod, p_emp_cod, ggalbtip_cod, n_albaran, p_ggmenvio_cod, p_ggvehiculo_cod, p_numeroBultos, p_peso, p_gvpalletip_cod);
 
-            AlbaranVenta albaran = new AlbaranVenta(ggalbtip_cod, n_albaran, p_ggmenvio_cod, p_ggvehiculo_cod, p_numeroBultos, p_peso, p_etiquetas, p_bultos);
-            return albaran;
+            return new AlbaranVenta(ggalbtip_cod, n_albaran, p_ggmenvio_cod, p_ggvehiculo_cod, p_numeroBultos, p_peso, p_etiquetas, p_bultos);
         }
 
         #region ACCIONES CS_ACCSPY_PKG PARA GENERAR EL ALBARAN
@@ -144,13 +143,13 @@ namespace Dalrazo.Rf.Expedicion
             int? v_n_albaran = null;
             string v_tipoAlbaran = null;
 
-            ParamFec[] p = new ParamFec[] 
+            ParamFec[] v_parametros = new ParamFec[] 
             {
                 new ParamFec("P_F_ALBARAN", p_f_albaran),
             };
 
-            ListaParametros.AccionListaParametros a = new ListaParametros.AccionListaParametros((transaccion, p_lista) => Dalrazo.Rf.Expedicion.Bd.Cs_accspy_pkg.INICIA_ENTREGA(p_transaccion, p_empgrupo_cod, p_emp_cod, "V", p_pedido.Tipo, p_pedido.Numero, "F_ALBARAN", p_lista, out v_tipo_mensaje, out v_mensaje, out v_rowid, out v_tipoAlbaran, out v_n_albaran));
-            Dalrazo.ListaParametros.Ejecutar(p_transaccion, a, p);
+            ListaParametros.AccionListaParametros v_accion = new ListaParametros.AccionListaParametros((transaccion, p_lista) => Dalrazo.Rf.Expedicion.Bd.Cs_accspy_pkg.INICIA_ENTREGA(p_transaccion, p_empgrupo_cod, p_emp_cod, "V", p_pedido.Tipo, p_pedido.Numero, "F_ALBARAN", p_lista, out v_tipo_mensaje, out v_mensaje, out v_rowid, out v_tipoAlbaran, out v_n_albaran));
+            Dalrazo.ListaParametros.Ejecutar(p_transaccion, v_accion, v_parametros);
 
             // The type is assigned before the error check because out parameters must be set; on
             // "ERROR" the method throws anyway.

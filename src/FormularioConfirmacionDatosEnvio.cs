@@ -122,9 +122,7 @@ namespace Dalrazo.Rf.Expedicion
             using(var v_formulario = new FormularioConfirmacionDatosEnvio(p_icono, p_conexion, p_empresa, p_pedido, p_ggalbtip_cod, p_n_albaran, p_impresorAlbaran, 
                 p_impresorEtiqueta, p_ggmenvio_cod, p_ggvehiculo_cod, p_numeroBultos, p_peso, p_etiquetas, p_bultos, p_f_albaran))
             {
-                var r = v_formulario.ShowDialog();
-
-                return r;
+                return v_formulario.ShowDialog();
             }
 
         }

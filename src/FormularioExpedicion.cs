@@ -718,7 +718,7 @@ namespace Dalrazo.Rf.Expedicion
         protected override AlbaranPed[] ObtenerAlbaranesPedido(IPedido p_pedido)
         {
             // Every row must carry a number and a date, because .Value throws on null.
-            AlbaranPed[] v_albaranesPedido = UtilidadesBd.Ejecutar
+            return UtilidadesBd.Ejecutar
                 (
                     this.Conector.Conexion,
                     p_transaccion =>
@@ -726,7 +726,6 @@ namespace Dalrazo.Rf.Expedicion
                             .Select(p_registro => new AlbaranPed(p_registro.TIPO, p_registro.N_ALBARAN.Value, p_registro.ESTADO, p_registro.F_ALBARAN.Value))
                             .ToArray()
                 );
-            return v_albaranesPedido;
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace Dalrazo.Rf.Expedicion
         /// </summary>
         public static PedidoVenta Obtener(IConector conector, IEmpresa empresa, string tipo, int numero)
       {
-        PedidoVenta pedido = conector.Ejecutar<PedidoVenta>(delegate(IContexto contexto)
+        return conector.Ejecutar<PedidoVenta>(delegate(IContexto contexto)
         {
           // The literal "V" selects sales orders in every package call of this module.
           if (contexto.Cs_accspy_pkg.EXISTE_PEDIDO_SN(empresa.Grupo.Codigo, empresa.Codigo, "V", tipo, numero) == "S")
@@ -161,8 +161,6 @@ namespace Dalrazo.Rf.Expedicion
           }
           else return null;
         });
-
-        return pedido;
       }
 
       #endregion

@@ -118,9 +118,7 @@ namespace Dalrazo.Bd.ConversionUnidades
 
                 // Each conversion is evaluated at the current clock time, so the same call can
                 // give a different result if conversion data depends on date.
-                decimal? cantidad = Global.GAUNITIP_C_CONVER_GAART(transaccion, empgrupo_cod, gaart_cod, DateTime.Now, gaunitip_des, null, gaunitip_ori, p_cantidadVisual);
-
-                return cantidad;
+                return Global.GAUNITIP_C_CONVER_GAART(transaccion, empgrupo_cod, gaart_cod, DateTime.Now, gaunitip_des, null, gaunitip_ori, p_cantidadVisual);
             }
 
             public decimal? ConvertirAVisual(decimal? p_cantidad)
@@ -128,9 +126,7 @@ namespace Dalrazo.Bd.ConversionUnidades
                 if (gaunitip_ori == gaunitip_des)
                     return p_cantidad;
 
-                decimal? cantidad = Global.GAUNITIP_C_CONVER_GAART(transaccion, empgrupo_cod, gaart_cod, DateTime.Now, gaunitip_ori, null, gaunitip_des, p_cantidad);
-
-                return cantidad;
+                return Global.GAUNITIP_C_CONVER_GAART(transaccion, empgrupo_cod, gaart_cod, DateTime.Now, gaunitip_ori, null, gaunitip_des, p_cantidad);
             }
         }
 
@@ -194,9 +190,7 @@ namespace Dalrazo.Bd.ConversionUnidades
                 if (gaunitip_ori == gaunitip_visual)
                     return p_cantidad;
 
-                decimal? cantidad = Global.GAUNITIP_C_CONVER_GAART(transaccion, empgrupo_cod, p_gaart_cod, DateTime.Now, gaunitip_ori, null, gaunitip_visual, p_cantidad);
-
-                return cantidad;
+                return Global.GAUNITIP_C_CONVER_GAART(transaccion, empgrupo_cod, p_gaart_cod, DateTime.Now, gaunitip_ori, null, gaunitip_visual, p_cantidad);
             }
 
             public decimal? ConvertirVisual(string p_gaart_cod, string p_gaunitip_cod, decimal? p_cantidadVisual)
@@ -219,9 +213,7 @@ namespace Dalrazo.Bd.ConversionUnidades
 
                 // Direction is visual unit to the given unit, the reverse of ConvertirAVisual
                 // below.
-                decimal? cantidad = Global.GAUNITIP_C_CONVER_GAART(transaccion, empgrupo_cod, p_gaart_cod, DateTime.Now, gaunitip_visual, null, p_gaunitip_cod, p_cantidadVisual);
-
-                return cantidad;
+                return Global.GAUNITIP_C_CONVER_GAART(transaccion, empgrupo_cod, p_gaart_cod, DateTime.Now, gaunitip_visual, null, p_gaunitip_cod, p_cantidadVisual);
             }
 
             public decimal? ConvertirAVisual(string p_gaart_cod, string p_gaunitip_cod, decimal? p_cantidad)
@@ -240,9 +232,7 @@ namespace Dalrazo.Bd.ConversionUnidades
                 if (p_gaunitip_cod == gaunitip_visual || String.IsNullOrEmpty(p_gaunitip_cod) || String.IsNullOrEmpty(gaunitip_visual))
                     return p_cantidad;
 
-                decimal? cantidad = Global.GAUNITIP_C_CONVER_GAART(transaccion, empgrupo_cod, p_gaart_cod, DateTime.Now, p_gaunitip_cod, null, gaunitip_visual, p_cantidad);
-
-                return cantidad;
+                return Global.GAUNITIP_C_CONVER_GAART(transaccion, empgrupo_cod, p_gaart_cod, DateTime.Now, p_gaunitip_cod, null, gaunitip_visual, p_cantidad);
             }
         }
     }
