@@ -12,8 +12,8 @@ using Bulto = Dalrazo.Rf.Expedicion.FormularioSeleccionBulto.Bulto;
 namespace Dalrazo.Rf.Expedicion.Tests
 {
     /// <summary>
-    /// The package dialog (job 5) and the shipping-data confirmation with its lists, progress dialog
-    /// and printing (jobs 7, 8, 9), driven as a user would.
+    /// The package dialog and the shipping-data confirmation with its lists, progress dialog
+    /// and printing, driven as a user would.
     /// </summary>
     public class DialogosTests : Entorno
     {
@@ -25,7 +25,7 @@ namespace Dalrazo.Rf.Expedicion.Tests
             Environment.SetEnvironmentVariable("DALRAZO_SPOOL", spool);
         }
 
-        #region Bultos (job 5)
+        #region Bultos
 
         [Fact]
         public void SelecAnadeAlBultoElegidoYDetalleMuestraSuContenido()
@@ -71,7 +71,7 @@ namespace Dalrazo.Rf.Expedicion.Tests
 
         #endregion
 
-        #region Confirmación, generación e impresión (jobs 7, 8, 9)
+        #region Confirmación, generación e impresión
 
         [Fact]
         public void ConfirmarConTransportistaYVehiculoDeLasListasGeneraElAlbaranYLoImprime()

@@ -10,7 +10,7 @@ using Xunit;
 namespace Dalrazo.Rf.Expedicion.Tests
 {
     /// <summary>
-    /// The shipping screen opened as the host opens it (jobs 1 to 4 and 6 to 9), driven as a user would:
+    /// The shipping screen opened as the host opens it, driven as a user would:
     /// orders typed and loaded, lines prepared in the location/lot dialog or by reading codes, confirmed
     /// and printed. Without the package screen, which DialogosTests drives.
     /// </summary>
