@@ -54,14 +54,14 @@ namespace Dalrazo.Rf.Expedicion
         {
             using (var v_formulario = new FormularioDatosEnvio(p_icono, p_conexion, p_empresa, p_ggmenvio_cod, p_ggvehiculo_cod))
             {
-                var r = v_formulario.ShowDialog();
-                if (r == DialogResult.OK)
+                var v_resultado = v_formulario.ShowDialog();
+                if (v_resultado == DialogResult.OK)
                 {
                     var datos = (ConfirmacionDatosEnvio) v_formulario.datosEnvioBindingSource.Current;
                     p_ggmenvio_cod = datos.GGMENVIO_COD;
                     p_ggvehiculo_cod = datos.GGVEHICULO_COD;
                 }
-                return r;
+                return v_resultado;
             }
         }
 
